@@ -4,6 +4,124 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 {
 	#region ViewModelDiagramDomainModel domain model
 
+	/// <summary>
+	/// DomainModel ViewModelDiagramDomainModel
+	/// </summary>
+	[global::System.CLSCompliant(true)]
+	public class ViewModelDiagramDomainModel : global::Microsoft.VisualStudio.Modeling.DomainModel
+	{
+		#region Constructor, domain model Id
+
+		/// <summary>
+		/// ViewModelDiagramDomainModel domain model Id.
+		/// </summary>
+		public static readonly global::System.Guid DomainModelId = new global::System.Guid(0x3f2c9a3e, 0x5b7d, 0x4c1e, 0x9a, 0x6f, 0x2d, 0x8e, 0x4b, 0x1c, 0x7a, 0x05);
+
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		/// <param name="store">Store containing the domain model.</param>
+		public ViewModelDiagramDomainModel(global::Microsoft.VisualStudio.Modeling.Store store)
+			: base(store, DomainModelId)
+		{
+		}
+
+		#endregion
+		#region Domain model reflection
+
+		/// <summary>
+		/// Gets the list of generated domain model types (classes, rules, relationships).
+		/// </summary>
+		/// <returns>List of types.</returns>
+		protected sealed override global::System.Type[] GetGeneratedDomainModelTypes()
+		{
+			return new global::System.Type[]
+			{
+				typeof(Model),
+				typeof(ViewModel),
+				typeof(ViewModelProperty),
+				typeof(ViewModelCommand),
+				typeof(ViewModelEvent),
+				typeof(ViewModelNamespace),
+				typeof(Framework),
+				typeof(ModelHasViewModels),
+				typeof(ViewModelHasViewModelProperty),
+				typeof(ViewModelHasViewModelCommand),
+				typeof(ViewModelHasViewModelNamespace),
+				typeof(ViewModelHasViewModelEvent),
+				typeof(Aggregate),
+				typeof(ModelHasFrameworks),
+				typeof(Locate),
+				typeof(Inherit),
+				typeof(ViewModelDiagramDiagram),
+				typeof(ViewModelConnector),
+				typeof(LocateConnector),
+				typeof(InheritConnector),
+				typeof(ViewModelShape),
+				typeof(FrameworkShape),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.FixUpDiagram),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.DecoratorPropertyChanged),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ConnectorRolePlayerChanged),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemAddRule),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemDeleteRule),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemChangeRule),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemRolePlayerChangeRule),
+				typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemRolePlayerPositionChangeRule),
+			};
+		}
+
+		#endregion
+		#region Resource manager
+
+		private static global::System.Resources.ResourceManager resourceManager;
+
+		/// <summary>
+		/// The base name of this model's resources.
+		/// </summary>
+		public const string ResourceBaseName = "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx";
+
+		/// <summary>
+		/// Gets the DomainModel's ResourceManager. If the ResourceManager does not already exist, then it is created.
+		/// </summary>
+		public static global::System.Resources.ResourceManager SingletonResourceManager
+		{
+			[global::System.Diagnostics.DebuggerStepThrough]
+			get
+			{
+				if (ViewModelDiagramDomainModel.resourceManager == null)
+				{
+					ViewModelDiagramDomainModel.resourceManager = new global::System.Resources.ResourceManager(ResourceBaseName, typeof(ViewModelDiagramDomainModel).Assembly);
+				}
+				return ViewModelDiagramDomainModel.resourceManager;
+			}
+		}
+
+		#endregion
+		#region Diagram rule helpers
+
+		/// <summary>
+		/// Enables rules in this domain model related to diagram fixup for the given store.
+		/// If diagram data will be loaded into the store, this method should be called first to ensure
+		/// that the diagram behaves correctly.
+		/// </summary>
+		public static void EnableDiagramRules(global::Microsoft.VisualStudio.Modeling.Store store)
+		{
+			if (store == null) throw new global::System.ArgumentNullException("store");
+
+			global::Microsoft.VisualStudio.Modeling.RuleManager ruleManager = store.RuleManager;
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.FixUpDiagram));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.DecoratorPropertyChanged));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ConnectorRolePlayerChanged));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemAddRule));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemDeleteRule));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemChangeRule));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemRolePlayerChangeRule));
+			ruleManager.EnableRule(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.CompartmentItemRolePlayerPositionChangeRule));
+		}
+
+		#endregion
+	}
+
 	#region Helper class: ViewModelDiagramHelpKeywordHelperBase
 
 	/// <summary>

@@ -83,7 +83,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelCommand/ViewModel.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelCommand/ViewModel.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("39025bbb-437e-4478-89d1-8f325394e9f1")]
-		[DomainRole(DomainRoleOrder.Source, Multiplicity=Multiplicity.ZeroMany, PropagatesCopy=PropagatesCopyOption.PropagateCopyToLinkAndOppositeRolePlayer, PropertyName="ViewModelCommand", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelCommand/ViewModel.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Source, Multiplicity=Multiplicity.ZeroMany, PropagatesCopy=PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, PropertyName="ViewModelCommand", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelCommand/ViewModel.PropertyDisplayName")]
 		public virtual global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel ViewModel
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
@@ -294,7 +294,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace/ViewModel.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace/ViewModel.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("81ff3888-650e-4b8a-8949-37317bb1453a")]
-		[DomainRole(DomainRoleOrder.Source, Multiplicity=Multiplicity.ZeroMany, PropagatesCopy=PropagatesCopyOption.PropagateCopyToLinkAndOppositeRolePlayer, PropertyName="ViewModelNamespace", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace/ViewModel.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Source, Multiplicity=Multiplicity.ZeroMany, PropagatesCopy=PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, PropertyName="ViewModelNamespace", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace/ViewModel.PropertyDisplayName")]
 		public virtual global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel ViewModel
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
