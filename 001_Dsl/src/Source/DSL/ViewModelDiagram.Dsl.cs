@@ -3,7 +3,6 @@ using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Microsoft.VisualStudio.TextTemplating;
-using Microsoft.VisualStudio.TextTemplating.Interfaces;
 using System.Xml;
 using System;
 using System.Collections.Generic;
