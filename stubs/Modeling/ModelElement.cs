@@ -181,6 +181,11 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		internal readonly Dictionary<Guid, ModelElement> RolePlayers = new Dictionary<Guid, ModelElement>();
 
+		protected ElementLink(Partition partition, params RoleAssignment[] roleAssignments)
+			: this(partition, roleAssignments, null)
+		{
+		}
+
 		protected ElementLink(Partition partition, RoleAssignment[] roleAssignments, PropertyAssignment[] propertyAssignments)
 			: base(partition, propertyAssignments)
 		{

@@ -414,7 +414,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 								RoleAssignment.CreatePlaceholderRoleAssignment(Locate.FrameworkDomainRoleId),
 								RoleAssignment.CreatePlaceholderRoleAssignment(Locate.ViewModelDomainRoleId)
 										  },
-					new PropertyAssignment(ElementFactory.IdPropertyAssignment, elemId));
+					new[] { new PropertyAssignment(ElementFactory.IdPropertyAssignment, elemId) });
 
 			}
 			catch (ArgumentNullException)

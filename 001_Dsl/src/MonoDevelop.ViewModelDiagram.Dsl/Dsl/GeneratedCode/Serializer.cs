@@ -304,7 +304,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				}
 
 				return new global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks(partition, new global::Microsoft.VisualStudio.Modeling.RoleAssignment[]{global::Microsoft.VisualStudio.Modeling.RoleAssignment.CreatePlaceholderRoleAssignment(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks.ModelDomainRoleId),
-						global::Microsoft.VisualStudio.Modeling.RoleAssignment.CreatePlaceholderRoleAssignment(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks.FrameworksDomainRoleId)}, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment( global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, elementId) );
+						global::Microsoft.VisualStudio.Modeling.RoleAssignment.CreatePlaceholderRoleAssignment(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks.FrameworksDomainRoleId)}, new[] { new global::Microsoft.VisualStudio.Modeling.PropertyAssignment( global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, elementId) });
 			}
 			catch (global::System.ArgumentNullException)
 			{

@@ -154,9 +154,13 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				{
 					this.ResolveMonikers(new global::Microsoft.VisualStudio.Modeling.SerializationContext(this.GetDirectory(store), modelFileName, serializationResult), store);
 				}
-				if (!serializationResult.Failed && diagramPartition != null && diagram == null)
+				if (!serializationResult.Failed && diagram != null)
 				{
-					FixUpDiagram.CreateDiagram(diagramPartition, model);
+					diagram.FixUpShapes();
+				}
+				else if (!serializationResult.Failed && diagramPartition != null)
+				{
+					ViewModelDiagramDiagram.CreateDiagram(diagramPartition, model);
 				}
 				if (serializationResult.Failed)
 				{
