@@ -5,6 +5,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
     using System.Globalization;
     using System.IO;
     using System.Runtime.InteropServices;
+    using Microsoft.VisualStudio;
     using Microsoft.VisualStudio.Modeling;
     using Microsoft.VisualStudio.Modeling.Diagrams;
     using Microsoft.VisualStudio.Modeling.Shell;
