@@ -67,9 +67,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		protected abstract ModelExplorerTreeContainer CreateTreeContainer();
 
-		/// <summary>Shows the window with the tree of the current document's model.</summary>
+		/// <summary>Shows the window (its control is created) with the tree of the current document's model.</summary>
 		public void Show()
 		{
+			TreeContainer.CreateControl();
 			IMonitorSelectionService monitor = GetService(typeof(IMonitorSelectionService)) as IMonitorSelectionService;
 			ModelingDocData docData = monitor != null ? monitor.CurrentDocument as ModelingDocData : null;
 			TreeContainer.Populate(docData != null ? docData.Store : null);
