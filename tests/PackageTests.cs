@@ -158,6 +158,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			Assert.NotNull(view.Diagram);
 			Assert.Equal(3, view.Diagram.NestedChildShapes.OfType<NodeShape>().Count());
 			Assert.Equal(3, view.Diagram.NestedChildShapes.OfType<BinaryLinkShape>().Count());
+			Assert.IsType<ViewModelDiagramDomainModelSerializer>(new StandardSerializerLocator(ModelingCompositionContainer.ExportProvider).GetSerializer("http://schemas.microsoft.com/dsltools/ViewModelDiagram"));
 
 			using (Transaction transaction = docData.Store.TransactionManager.BeginTransaction("Add"))
 			{

@@ -79,7 +79,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			}
 		}
 
-		internal virtual void OnLoading()
+		internal virtual void OnLoading(bool isReload)
 		{
 		}
 
@@ -127,7 +127,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		int IVsPersistDocData.LoadDocData(string pszMkDocument)
 		{
 			FileName = pszMkDocument;
-			OnLoading();
+			OnLoading(false);
 			Load(pszMkDocument, false);
 			OnDocumentLoaded(EventArgs.Empty);
 			return VSConstants.S_OK;
@@ -178,7 +178,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		int IVsPersistDocData.ReloadDocData(uint grfFlags)
 		{
-			OnLoading();
+			OnLoading(true);
 			Load(FileName, true);
 			OnDocumentReloaded(EventArgs.Empty);
 			return VSConstants.S_OK;
@@ -285,10 +285,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 		#endregion
 
-		/// <summary>Before a load: a store if there is none yet, and an empty error list.</summary>
-		internal override void OnLoading()
+		/// <summary>Before a load: a store if there is none yet (a new one for a reload), and an empty error list.</summary>
+		internal override void OnLoading(bool isReload)
 		{
-			if (Store == null)
+			if (Store == null || isReload)
 			{
 				Initialize(null);
 			}

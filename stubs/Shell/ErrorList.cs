@@ -47,11 +47,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public SerializationErrorListItem(IServiceProvider serviceProvider, SerializationMessage message)
 			: base(message.Message, message.Location, message.Line, message.Column, TaskPriority.Normal, GetCategory(message.Kind))
 		{
-			Message = message;
 		}
-
-		/// <summary>The message the item shows.</summary>
-		public SerializationMessage Message { get; private set; }
 
 		private static TaskErrorCategory GetCategory(SerializationMessageKind kind)
 		{

@@ -113,22 +113,14 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	/// <summary>The control of the model explorer: a tree of model elements.</summary>
 	public abstract class ModelExplorerTreeContainer : UserControl
 	{
-		private readonly IServiceProvider serviceProvider;
-
 		protected ModelExplorerTreeContainer(IServiceProvider serviceProvider)
 		{
-			this.serviceProvider = serviceProvider;
 			ObjectModelBrowser = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
 			Controls.Add(ObjectModelBrowser);
 		}
 
 		/// <summary>The tree; each node's Tag is its element.</summary>
 		public TreeView ObjectModelBrowser { get; private set; }
-
-		protected IServiceProvider ServiceProvider
-		{
-			get { return serviceProvider; }
-		}
 
 		protected abstract IElementVisitor CreateElementVisitor();
 

@@ -183,9 +183,7 @@ namespace Microsoft.VisualStudio.Shell
 	/// <summary>Priority of an error list item.</summary>
 	public enum TaskPriority
 	{
-		High,
-		Normal,
-		Low
+		Normal
 	}
 
 	/// <summary>Category of an error list item.</summary>
