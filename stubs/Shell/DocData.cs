@@ -32,7 +32,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			get { return serviceProvider; }
 		}
 
-		public string FileName { get; private set; }
+		public string FileName { get; internal set; }
 		internal Guid EditorFactoryId { get { return editorFactoryId; } }
 		public uint Cookie { get; internal set; }
 		public IVsHierarchy Hierarchy { get; private set; }

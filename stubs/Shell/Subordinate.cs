@@ -51,7 +51,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			{
 				return null;
 			}
-			SubordinateDocData docData = new SubordinateDocData(serviceProvider, parentDocData);
+			SubordinateDocData docData = new SubordinateDocData(serviceProvider, parentDocData) { FileName = fileName };
 			IntPtr unknown = Marshal.GetIUnknownForObject(docData);
 			try
 			{
