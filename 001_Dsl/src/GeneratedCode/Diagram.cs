@@ -365,6 +365,66 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		#endregion
+		#region Connect tools
+
+		/// <summary>
+		/// The connect action of the Aggregate tool, made when the tool is first chosen.
+		/// </summary>
+		private AggregateConnectAction aggregateConnectAction;
+
+		/// <summary>
+		/// The connect action of the Locate tool, made when the tool is first chosen.
+		/// </summary>
+		private LocateConnectAction locateConnectAction;
+
+		/// <summary>
+		/// The connect action of the Inherit tool, made when the tool is first chosen.
+		/// </summary>
+		private InheritConnectAction inheritConnectAction;
+
+		/// <summary>
+		/// Gives the view the mouse enters the mouse action of the chosen toolbox item: the connect action of the Aggregate,
+		/// Locate or Inherit tool when the item carries its filter string, none (the pointer's) otherwise.
+		/// </summary>
+		/// <param name="pointArgs">The view the mouse entered.</param>
+		public override void OnViewMouseEnter(global::Microsoft.VisualStudio.Modeling.Diagrams.DiagramPointEventArgs pointArgs)
+		{
+			if (pointArgs == null) throw new global::System.ArgumentNullException("pointArgs");
+
+			global::Microsoft.VisualStudio.Modeling.Diagrams.DiagramClientView clientView = pointArgs.DiagramClientView;
+			global::Microsoft.VisualStudio.Modeling.Diagrams.MouseAction action = null;
+			if (clientView.SelectedToolboxItemSupportsFilterString(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramToolboxHelper.AggregateFilterString))
+			{
+				if (this.aggregateConnectAction == null)
+				{
+					this.aggregateConnectAction = new AggregateConnectAction(this);
+				}
+				action = this.aggregateConnectAction;
+			}
+			else if (clientView.SelectedToolboxItemSupportsFilterString(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramToolboxHelper.LocateFilterString))
+			{
+				if (this.locateConnectAction == null)
+				{
+					this.locateConnectAction = new LocateConnectAction(this);
+				}
+				action = this.locateConnectAction;
+			}
+			else if (clientView.SelectedToolboxItemSupportsFilterString(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramToolboxHelper.InheritFilterString))
+			{
+				if (this.inheritConnectAction == null)
+				{
+					this.inheritConnectAction = new InheritConnectAction(this);
+				}
+				action = this.inheritConnectAction;
+			}
+
+			if (clientView.ActiveMouseAction != action)
+			{
+				clientView.ActiveMouseAction = action;
+			}
+		}
+
+		#endregion
 	}
 
 	#endregion

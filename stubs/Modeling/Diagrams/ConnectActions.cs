@@ -1,8 +1,13 @@
-// Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): connect
-// actions and connection types, written from the calls of 001_Dsl (ConnectActions.cs,
-// ShapesAndConnectors.cs). There is no mouse: no shape is ever pressed (MouseDownHitShape is null),
-// and the cursor is the one the action gives for the state it is in, or the current one.
+// Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): the view's
+// mouse action, connect actions and connection types, written from the calls of 001_Dsl
+// (ConnectActions.cs, ShapesAndConnectors.cs, Diagram.cs). There is no mouse: the view keeps the
+// toolbox item chosen for it (the toolbox service's selection) and the mouse action the diagram gives
+// it; no shape is ever pressed (MouseDownHitShape is null), the cursor is the one the action gives for
+// the state it is in, or the current one, and a drag between two shapes is a call (Drag).
 using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -14,6 +19,38 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		SearchingTarget,
 		Source,
 		Target
+	}
+
+	/// <summary>The view that shows a diagram: the toolbox item chosen for it and its mouse action.</summary>
+	public class DiagramClientView
+	{
+		/// <summary>The toolbox item chosen in the toolbox, or null (the pointer).</summary>
+		public ToolboxItem SelectedToolboxItem { get; set; }
+
+		/// <summary>The action the mouse takes in the view, or null (the pointer's).</summary>
+		public MouseAction ActiveMouseAction { get; set; }
+
+		/// <summary>Whether the chosen toolbox item carries a filter of the given string.</summary>
+		public bool SelectedToolboxItemSupportsFilterString(string filterString)
+		{
+			return SelectedToolboxItem != null && SelectedToolboxItem.Filter.OfType<ToolboxItemFilterAttribute>().Any(f => f.FilterString == filterString);
+		}
+	}
+
+	/// <summary>A mouse event on a view of a diagram.</summary>
+	public class DiagramPointEventArgs : EventArgs
+	{
+		public DiagramPointEventArgs(DiagramClientView diagramClientView)
+		{
+			DiagramClientView = diagramClientView;
+		}
+
+		public DiagramClientView DiagramClientView { get; private set; }
+	}
+
+	/// <summary>What the mouse does in a view of a diagram.</summary>
+	public abstract class MouseAction
+	{
 	}
 
 	/// <summary>What is painted while a connection is made: nothing here.</summary>
@@ -50,7 +87,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>
 	/// The action that connects two shapes on a diagram with one of its connection types.
 	/// </summary>
-	public class ConnectAction : IDisposable
+	public class ConnectAction : MouseAction, IDisposable
 	{
 		/// <summary>An action on the diagram; the flag (true in 001) changes nothing here.</summary>
 		public ConnectAction(Diagram diagram, bool flag)
@@ -82,6 +119,29 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				default:
 					return null;
 			}
+		}
+
+		/// <summary>
+		/// A drag with this action from the source shape to the target shape: the first of the action's connection types
+		/// that can start at the source and join it to the target makes the connection, in a transaction.
+		/// </summary>
+		/// <returns>Whether a connection was made.</returns>
+		public bool Drag(ShapeElement sourceShape, ShapeElement targetShape)
+		{
+			string warning = string.Empty;
+			foreach (ConnectionType connectionType in GetConnectionTypes(sourceShape, targetShape))
+			{
+				if (connectionType.CanCreateConnection(sourceShape, null, ref warning) && connectionType.CanCreateConnection(sourceShape, targetShape, ref warning))
+				{
+					using (Transaction transaction = Diagram.Store.TransactionManager.BeginTransaction("Create connection"))
+					{
+						connectionType.CreateConnection(sourceShape, targetShape, new PaintFeedbackArgs());
+						transaction.Commit();
+					}
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>The connection types the action offers between the shapes.</summary>

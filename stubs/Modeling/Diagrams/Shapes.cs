@@ -372,6 +372,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
+		/// <summary>Called when the mouse enters a view of the diagram: a derived diagram may choose the view's mouse action.</summary>
+		public virtual void OnViewMouseEnter(DiagramPointEventArgs pointArgs)
+		{
+		}
+
 		/// <summary>Finds what is at a point: shapes have no bounds here, so it is the diagram itself.</summary>
 		public bool DoHitTest(PointD point, DiagramHitTestInfo hitTestInfo)
 		{
@@ -395,11 +400,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public enum BoundsFixupState
 	{
 		ViewFixup
-	}
-
-	/// <summary>The view that shows a diagram.</summary>
-	public class DiagramClientView
-	{
 	}
 
 	/// <summary>What a hit test found.</summary>
