@@ -5,14 +5,13 @@ using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Xunit;
 
+// Shape classes make their decorators and compartment lists once, on first use, for the one thread of Visual Studio's
+// designer: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 {
 	/// <summary>J5: the diagram shows the model, follows its changes, and is saved and loaded.</summary>
-	/// <remarks>
-	/// Shape classes make their decorators and compartment lists once, on first use, for the one thread of Visual Studio's
-	/// designer: the tests that make shapes share this collection, so they run one at a time.
-	/// </remarks>
-	[Collection(nameof(DiagramTests))]
 	public class DiagramTests
 	{
 		private static readonly string[] SampleShapes =

@@ -11,7 +11,6 @@ using static Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests.DiagramTests;
 namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 {
 	/// <summary>J6: the toolbox items dropped on a diagram, and its connect tools.</summary>
-	[Collection(nameof(DiagramTests))]
 	public class ToolboxTests
 	{
 		private static readonly ViewModelDiagramToolboxHelper Helper = new ViewModelDiagramToolboxHelper(new ServiceContainer());
