@@ -98,7 +98,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 		}
 	}
 
-	/// <summary>J10 and J11: the package starts, opens and saves .vmcd files in its editor.</summary>
+	/// <summary>J10 to J13: the package starts, opens and saves .vmcd files in its editor; explorer; clipboard.</summary>
 	public class PackageTests
 	{
 		private static string CopyOfSample()
@@ -125,7 +125,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			Assert.Equal(5, items.Count);
 			foreach (ProvideStaticToolboxItemAttribute item in items)
 			{
-				foreach (string format in new[] { "CF_TOOLBOXITEMCONTAINER_HASH", "CF_TOOLBOXITEMCONTAINER_CONTENTS" })
+				foreach (string format in new[] { "CF_TOOLBOXITEMCONTAINER", "CF_TOOLBOXITEMCONTAINER_HASH", "CF_TOOLBOXITEMCONTAINER_CONTENTS" })
 				{
 					IntPtr data;
 					Assert.Equal(VSConstants.S_OK, ((IVsToolboxItemProvider)host.Package).GetItemContent(item.Id, (ushort)DataFormats.GetFormat(format).Id, out data));
@@ -188,7 +188,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			Assert.Contains(view.DocData.ErrorListItems, item => item.ErrorCategory == TaskErrorCategory.Error && item.Document == fileName);
 			Assert.False(view.IsLoaded);
 		}
-	
 
 		[Fact]
 		public void ExplorerCommandShowsTheModelAndSelectionsGiveHelpKeywords()
@@ -218,6 +217,34 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			((ISelectionService)view).SetSelectedComponents(new[] { frameworkShape });
 			HelpContextService viewHelp = (HelpContextService)view.GetService(typeof(IHelpService));
 			Assert.Contains(new KeyValuePair<string, HelpKeywordType>("Framework", HelpKeywordType.F1Keyword), viewHelp.Keywords);
+		}
+
+		[Fact]
+		public void CopyPasteAndCutOfASelectedViewModel()
+		{
+			PackageHost host = new PackageHost();
+			SingleDiagramDocView view = host.Open(CopyOfSample());
+			Model model = (Model)view.DocData.RootElement;
+			IMenuCommandService commands = (IMenuCommandService)((IServiceProvider)host.Package).GetService(typeof(IMenuCommandService));
+			Clipboard.Clear();
+			Assert.False(commands.FindCommand(StandardCommands.Paste).OleStatus > 0 && commands.FindCommand(StandardCommands.Paste).Enabled);
+
+			ShapeElement mainShape = view.Diagram.NestedChildShapes.Single(s => s.ModelElement is ViewModel && ((ViewModel)s.ModelElement).Name == "MainViewModel");
+			((ISelectionService)view).SetSelectedComponents(new[] { mainShape });
+			Assert.True(commands.GlobalInvoke(StandardCommands.Copy));
+			Assert.True(commands.FindCommand(StandardCommands.Paste).OleStatus > 0 && commands.FindCommand(StandardCommands.Paste).Enabled);
+			Assert.True(commands.GlobalInvoke(StandardCommands.Paste));
+
+			ViewModel pasted = model.ViewModels.Last();
+			Assert.Equal(3, model.ViewModels.Count);
+			Assert.NotEqual("MainViewModel", pasted.Name);
+			Assert.Equal(new[] { "Title" }, pasted.ViewModelProperty.Select(p => p.Name));
+			Assert.Equal(new[] { "Save" }, pasted.ViewModelCommand.Select(c => c.Name));
+			Assert.Contains(view.Diagram.NestedChildShapes, s => s.ModelElement == pasted);
+
+			Assert.True(commands.GlobalInvoke(StandardCommands.Cut));
+			Assert.DoesNotContain(model.ViewModels, v => v.Name == "MainViewModel");
+			Assert.DoesNotContain(view.Diagram.NestedChildShapes, s => s == mainShape);
 		}
 	}
 }

@@ -155,7 +155,7 @@ namespace Microsoft.VisualStudio.Modeling
 				&& prototype.RootProtoElements.All(root => target.CanMergeElement(root, prototype));
 		}
 
-		/// <summary>Makes the prototype's elements and links anew and relates its roots to the target; nothing if it can't merge.</summary>
+		/// <summary>Makes the prototype's elements and links anew, names unnamed or clashing roots anew, and relates them to the target; nothing if it can't merge.</summary>
 		public ElementGroup Merge(ModelElement targetElement, ElementGroupPrototype prototype)
 		{
 			if (!CanMerge(targetElement, prototype))
@@ -180,6 +180,12 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 			foreach (ModelElement root in group.RootElements)
 			{
+				DomainPropertyInfo name = root.GetDomainClass().NameDomainProperty;
+				if (name != null && (string.IsNullOrEmpty((string)name.GetValue(root))
+					|| partition.ElementDirectory.FindElements(root.GetDomainClass().Id).Any(e => e != root && Equals(name.GetValue(e), name.GetValue(root)))))
+				{
+					DomainClassInfo.SetUniqueName(root);
+				}
 				target.MergeRelateElement(root, group);
 			}
 			return group;

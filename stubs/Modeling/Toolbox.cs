@@ -5,6 +5,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Modeling;
 
@@ -31,12 +32,21 @@ namespace Microsoft.VisualStudio.Modeling.Design
 		public int Position { get; private set; }
 		public string TabName { get; private set; }
 		public ElementGroupPrototype Prototype { get; private set; }
+
+		/// <summary>Writes the item's id and prototype with what the toolbox item writes.</summary>
+		protected override void Serialize(SerializationInfo info, StreamingContext context)
+		{
+			base.Serialize(info, context);
+			info.AddValue("Id", Id);
+			info.AddValue("Prototype", Prototype);
+		}
 	}
 }
 
 namespace System.Drawing.Design
 {
 	/// <summary>Holds a toolbox item and gives it as data in the toolbox item container formats.</summary>
+	[Serializable]
 	public class ToolboxItemContainer
 	{
 		private const string Format = "CF_TOOLBOXITEMCONTAINER";

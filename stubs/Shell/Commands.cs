@@ -5,6 +5,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.Modeling.Diagrams;
 
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
@@ -87,21 +90,114 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	}
 
 	/// <summary>
-	/// The cut, copy and paste commands of a DSL. They wait for the element group merge of the Modeling stand-in:
-	/// until then they are shown disabled and do nothing.
+	/// The cut, copy and paste commands of a DSL, on the current view's selection: copy puts the element group
+	/// prototype of the selected shapes' elements on the clipboard, paste merges it into the diagram's model,
+	/// cut copies and then deletes.
 	/// </summary>
 	public abstract class ClipboardCommandSet : CommandSet
 	{
+		private static readonly string PrototypeFormat = typeof(ElementGroupPrototype).FullName;
+
 		protected ClipboardCommandSet(IServiceProvider serviceProvider)
 			: base(serviceProvider)
 		{
 		}
 
-		protected virtual void ProcessOnStatusCutCommand(MenuCommand command) { command.Enabled = false; }
-		protected virtual void ProcessOnStatusCopyCommand(MenuCommand command) { command.Enabled = false; }
-		protected virtual void ProcessOnStatusPasteCommand(MenuCommand command) { command.Enabled = false; }
-		protected virtual void ProcessOnMenuCutCommand() { }
-		protected virtual void ProcessOnMenuCopyCommand() { }
-		protected virtual void ProcessOnMenuPasteCommand() { }
+		private SingleDiagramDocView CurrentView
+		{
+			get { return MonitorSelection.CurrentDocumentView as SingleDiagramDocView; }
+		}
+
+		/// <summary>The elements of the selected shapes, less the diagram's own.</summary>
+		private List<ModelElement> SelectedElements
+		{
+			get
+			{
+				SingleDiagramDocView view = CurrentView;
+				if (view == null || view.Diagram == null)
+				{
+					return new List<ModelElement>();
+				}
+				return view.GetSelectedComponents().OfType<ShapeElement>().Select(s => s.ModelElement)
+					.Where(e => e != null && !e.IsDeleted && e != view.Diagram.ModelElement).Distinct().ToList();
+			}
+		}
+
+		private static ElementGroupPrototype ClipboardPrototype
+		{
+			get
+			{
+				IDataObject data = Clipboard.GetDataObject();
+				return data != null ? data.GetData(PrototypeFormat) as ElementGroupPrototype : null;
+			}
+		}
+
+		protected virtual void ProcessOnStatusCutCommand(MenuCommand command)
+		{
+			command.Enabled = SelectedElements.Count > 0;
+		}
+
+		protected virtual void ProcessOnStatusCopyCommand(MenuCommand command)
+		{
+			command.Enabled = SelectedElements.Count > 0;
+		}
+
+		protected virtual void ProcessOnStatusPasteCommand(MenuCommand command)
+		{
+			SingleDiagramDocView view = CurrentView;
+			ElementGroupPrototype prototype = ClipboardPrototype;
+			command.Enabled = view != null && view.Diagram != null && prototype != null
+				&& new ElementOperations(view, view.Diagram.ModelElement.Partition).CanMerge(view.Diagram, prototype);
+		}
+
+		protected virtual void ProcessOnMenuCopyCommand()
+		{
+			List<ModelElement> elements = SelectedElements;
+			if (elements.Count == 0)
+			{
+				return;
+			}
+			ElementGroup group = new ElementGroup(elements[0].Partition);
+			foreach (ModelElement element in elements)
+			{
+				group.AddGraph(element, true);
+			}
+			DataObject data = new DataObject();
+			data.SetData(PrototypeFormat, group.CreatePrototype());
+			Clipboard.SetDataObject(data, false);
+		}
+
+		protected virtual void ProcessOnMenuCutCommand()
+		{
+			List<ModelElement> elements = SelectedElements;
+			if (elements.Count == 0)
+			{
+				return;
+			}
+			ProcessOnMenuCopyCommand();
+			using (Transaction transaction = elements[0].Store.TransactionManager.BeginTransaction("Cut"))
+			{
+				foreach (ModelElement element in elements)
+				{
+					element.Delete();
+				}
+				transaction.Commit();
+			}
+		}
+
+		protected virtual void ProcessOnMenuPasteCommand()
+		{
+			SingleDiagramDocView view = CurrentView;
+			ElementGroupPrototype prototype = ClipboardPrototype;
+			if (view == null || view.Diagram == null || prototype == null)
+			{
+				return;
+			}
+			using (Transaction transaction = view.Diagram.Store.TransactionManager.BeginTransaction("Paste"))
+			{
+				new ElementOperations(view, view.Diagram.ModelElement.Partition).Merge(view.Diagram, prototype);
+				transaction.Commit();
+			}
+		}
 	}
 }
