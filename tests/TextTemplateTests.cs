@@ -2,10 +2,12 @@ using System;
 using System.CodeDom.Compiler;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Validation;
+using Microsoft.VisualStudio.TextTemplating.VSHost;
 using Mono.TextTemplating;
 using Xunit;
 
@@ -42,10 +44,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			}
 			string template = Path.Combine(folder, "List.tt");
 			File.WriteAllText(template, ListTemplate.Replace("VALIDATION", validation == null ? "" : ";validation='" + validation + "'"));
-			// The directive processor under the name that the package registers it by.
+			// The directive processor that the package registers, under its name.
 			TemplateHost host = new TemplateHost();
-			Type processor = typeof(ViewModelDiagramDirectiveProcessor);
-			host.AddDirectiveProcessor(ViewModelDiagramDirectiveProcessor.ViewModelDiagramDirectiveProcessorName, processor.FullName, processor.Assembly.Location);
+			ProvideDirectiveProcessorAttribute registered = Assembly.Load("Elvelio.MvvmLight.Tools.ViewModelDiagram.DslPackage").GetTypes()
+				.SelectMany(t => t.GetCustomAttributes<ProvideDirectiveProcessorAttribute>(false)).Single();
+			host.AddDirectiveProcessor(registered.ProcessorName, registered.ProcessorType.FullName, registered.ProcessorType.Assembly.Location);
 			string output = host.ProcessTemplateAsync(template, File.ReadAllText(template), Path.ChangeExtension(template, ".txt"), CancellationToken.None).Result.Item2;
 			errors = host.Errors;
 			return output;

@@ -3,15 +3,20 @@
 // (IVsPackage.SetSite, which runs the package's Initialize) and opens the file named on its command line through
 // the editor factory that the package registered for the file's extension ([ProvideEditorExtension]): the
 // document data loads the model and its diagram, the view takes the diagram. It prints what they hold and, with
-// --save, saves the document through its document data.
+// --save, saves the document through its document data. With --generate it runs the package's custom tool on the
+// .vmcd instead, and on a .tt file the text template custom tool, as Visual Studio runs a custom tool
+// (IVsSingleFileGenerator): it prints the errors that the tool reports and the code that it gives.
 //
 //   Host.exe [--save] file.vmcd
+//   Host.exe --generate file.vmcd
+//   Host.exe file.tt
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text;
 using Elvelio.MvvmLight.Tools.ViewModelDiagram;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Modeling;
@@ -19,6 +24,7 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Shell;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextTemplating.VSHost;
 using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
 namespace ViewModelDiagram.Host
@@ -30,10 +36,11 @@ namespace ViewModelDiagram.Host
 		private static int Main(string[] args)
 		{
 			bool save = args.Contains("--save");
+			bool generate = args.Contains("--generate");
 			string[] files = args.Where(a => !a.StartsWith("--", StringComparison.Ordinal)).ToArray();
 			if (files.Length != 1)
 			{
-				Console.Error.WriteLine("usage: Host.exe [--save] file.vmcd");
+				Console.Error.WriteLine("usage: Host.exe [--save] file.vmcd | --generate file.vmcd | file.tt");
 				return 2;
 			}
 			string fileName = Path.GetFullPath(files[0]);
@@ -45,6 +52,18 @@ namespace ViewModelDiagram.Host
 			HostServices host = new HostServices();
 			ErrorHandler.ThrowOnFailure(package.SetSite(host));
 			Console.WriteLine("Package {0} sited; editor factories registered: {1}", packageType.FullName, host.Editors.Count);
+
+			// A custom tool: the package's code generator (the type in its assembly that implements IVsSingleFileGenerator)
+			// with --generate, the text template custom tool for a .tt file.
+			if (generate || string.Equals(Path.GetExtension(fileName), ".tt", StringComparison.OrdinalIgnoreCase))
+			{
+				IVsSingleFileGenerator tool = generate
+					? (IVsSingleFileGenerator)Activator.CreateInstance(packageType.Assembly.GetTypes().Single(t => typeof(IVsSingleFileGenerator).IsAssignableFrom(t)))
+					: new TemplatedCodeGenerator();
+				int result = RunCustomTool(tool, fileName);
+				package.Close();
+				return result;
+			}
 
 			// The editor registered for the file's extension.
 			ProvideEditorExtensionAttribute extension = packageType.GetCustomAttributes<ProvideEditorExtensionAttribute>(true)
@@ -95,6 +114,27 @@ namespace ViewModelDiagram.Host
 			persistDocData.Close();
 			package.Close();
 			return 0;
+		}
+
+		/// <summary>Runs the custom tool on the file; prints what it reports and the code that it gives.</summary>
+		private static int RunCustomTool(IVsSingleFileGenerator tool, string fileName)
+		{
+			GeneratorProgress progress = new GeneratorProgress();
+			IntPtr[] output = new IntPtr[1];
+			uint size;
+			ErrorHandler.ThrowOnFailure(tool.Generate(fileName, File.ReadAllText(fileName), string.Empty, output, out size, progress));
+			byte[] code = new byte[size];
+			Marshal.Copy(output[0], code, 0, code.Length);
+			Marshal.FreeCoTaskMem(output[0]);
+			string extension;
+			ErrorHandler.ThrowOnFailure(tool.DefaultExtension(out extension));
+			string text = new StreamReader(new MemoryStream(code), Encoding.UTF8, true).ReadToEnd();
+			if (text.Length > 0)
+			{
+				Console.WriteLine("{0}:", Path.GetFileName(Path.ChangeExtension(fileName, extension)));
+				Console.Write(text);
+			}
+			return progress.Errors > 0 ? 1 : 0;
 		}
 
 		private static object TakeObject(IntPtr unknown)
@@ -188,6 +228,24 @@ namespace ViewModelDiagram.Host
 				return "(none)";
 			}
 			return SerializationUtilities.GetElementName(shape.ModelElement);
+		}
+
+		/// <summary>What a custom tool reports (IVsGeneratorProgress), printed a line each.</summary>
+		private sealed class GeneratorProgress : IVsGeneratorProgress
+		{
+			public int Errors;
+
+			public int GeneratorError(int fWarning, uint dwLevel, string bstrError, uint dwLine, uint dwColumn)
+			{
+				Errors += fWarning == 0 ? 1 : 0;
+				Console.WriteLine("  {0} ({1},{2}): {3}", fWarning == 0 ? "error" : "warning", dwLine + 1, dwColumn + 1, bstrError.Split('\n')[0]);
+				return VSConstants.S_OK;
+			}
+
+			public int Progress(uint nComplete, uint nTotal)
+			{
+				return VSConstants.S_OK;
+			}
 		}
 
 		/// <summary>
