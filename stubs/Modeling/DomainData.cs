@@ -33,7 +33,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		internal void AddDomainModel(DomainModel model)
 		{
-			models[model.GetType()] = new DomainModelInfo(model.Id, model.GetType());
+			models[model.GetType()] = new DomainModelInfo(model.Id);
 			foreach (Type type in model.GetDomainModelTypes().Where(t => typeof(ModelElement).IsAssignableFrom(t)))
 			{
 				GetDomainClass(type);
@@ -45,7 +45,7 @@ namespace Microsoft.VisualStudio.Modeling
 			DomainModelInfo info;
 			if (domainModelType == null || !models.TryGetValue(domainModelType, out info))
 			{
-				info = new DomainModelInfo(DomainClassInfo.IdOf(domainModelType ?? typeof(ModelElement), "DomainModelId"), domainModelType);
+				info = new DomainModelInfo(DomainClassInfo.IdOf(domainModelType ?? typeof(ModelElement), "DomainModelId"));
 			}
 			return info;
 		}
@@ -131,14 +131,12 @@ namespace Microsoft.VisualStudio.Modeling
 	/// <summary>Identifies a domain model.</summary>
 	public class DomainModelInfo
 	{
-		internal DomainModelInfo(Guid id, Type implementationType)
+		internal DomainModelInfo(Guid id)
 		{
 			Id = id;
-			ImplementationType = implementationType;
 		}
 
 		public Guid Id { get; private set; }
-		public Type ImplementationType { get; private set; }
 	}
 
 	/// <summary>
@@ -216,11 +214,6 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 		}
 
-		public ReadOnlyCollection<DomainPropertyInfo> LocalDomainProperties
-		{
-			get { return localProperties.AsReadOnly(); }
-		}
-
 		public ReadOnlyCollection<DomainPropertyInfo> AllDomainProperties
 		{
 			get { return (BaseDomainClass != null ? BaseDomainClass.AllDomainProperties : Enumerable.Empty<DomainPropertyInfo>()).Concat(localProperties).ToList().AsReadOnly(); }
@@ -260,7 +253,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public DomainPropertyInfo FindDomainProperty(string propertyName, bool findInBaseClasses)
 		{
-			return (findInBaseClasses ? AllDomainProperties : LocalDomainProperties).FirstOrDefault(p => p.Name == propertyName);
+			return (findInBaseClasses ? AllDomainProperties : localProperties.AsReadOnly()).FirstOrDefault(p => p.Name == propertyName);
 		}
 
 		public bool IsDerivedFrom(Guid domainClassId)
@@ -371,12 +364,8 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainClassInfo RolePlayer { get { return DomainRelationship.Directory.GetDomainClass(rolePlayerType); } }
 		public bool IsSource { get { return attribute.Order == DomainRoleOrder.Source; } }
 		public bool IsEmbedding { get { return IsSource && DomainRelationship.IsEmbedding; } }
-		public bool IsEmbedded { get { return !IsSource && DomainRelationship.IsEmbedding; } }
 		public bool PropagatesDelete { get { return attribute.PropagatesDelete; } }
 		public Multiplicity Multiplicity { get { return attribute.Multiplicity; } }
-		public bool IsMany { get { return Multiplicity == Multiplicity.ZeroMany || Multiplicity == Multiplicity.OneMany; } }
-		public bool IsOptional { get { return Multiplicity == Multiplicity.ZeroMany || Multiplicity == Multiplicity.ZeroOne; } }
-		public string PropertyName { get { return attribute.PropertyName; } }
 
 		public DomainRoleInfo OppositeDomainRole
 		{

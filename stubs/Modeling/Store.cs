@@ -40,8 +40,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public Dictionary<object, object> PropertyBag { get; private set; }
 		public Partition DefaultPartition { get; private set; }
 		public IDictionary<Guid, Partition> Partitions { get { return partitions; } }
-		public bool Disposed { get; private set; }
-		public ReadOnlyCollection<DomainModel> DomainModels { get { return domainModels.AsReadOnly(); } }
 
 		/// <summary>True while the current top-level transaction was begun for serialization.</summary>
 		public bool InSerializationTransaction
@@ -95,7 +93,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public void Dispose()
 		{
-			Disposed = true;
 		}
 	}
 
@@ -166,15 +163,6 @@ namespace Microsoft.VisualStudio.Modeling
 			return element != null && (partition == null || element.Partition == partition) ? element : null;
 		}
 
-		public ModelElement GetElement(Guid id)
-		{
-			ModelElement element = FindElement(id);
-			if (element == null)
-			{
-				throw new ArgumentException("No element with id " + id, "id");
-			}
-			return element;
-		}
 	}
 
 	/// <summary>

@@ -109,11 +109,6 @@ namespace Microsoft.VisualStudio.Modeling
 			get { return active.Count > 0 ? active.Peek() : null; }
 		}
 
-		public bool InTransaction
-		{
-			get { return active.Count > 0; }
-		}
-
 		public Transaction BeginTransaction()
 		{
 			return BeginTransaction(string.Empty, false);
@@ -175,7 +170,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public Transaction Parent { get; private set; }
 		public bool IsSerializing { get; private set; }
 		public bool IsActive { get; private set; } = true;
-		public bool HasPendingChanges { get { return UndoLog.Count > 0; } }
 		public TransactionContext Context { get; private set; }
 		public Store Store { get { return store; } }
 
@@ -357,24 +351,9 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public void EnableRule(Type ruleType)
 		{
-			SetEnabled(ruleType, true);
-		}
-
-		public void DisableRule(Type ruleType)
-		{
-			SetEnabled(ruleType, false);
-		}
-
-		public bool IsRuleEnabled(Type ruleType)
-		{
-			return entries.Any(e => e.Rule.GetType() == ruleType && e.Enabled);
-		}
-
-		private void SetEnabled(Type ruleType, bool enabled)
-		{
 			foreach (Entry entry in entries.Where(e => e.Rule.GetType() == ruleType))
 			{
-				entry.Enabled = enabled;
+				entry.Enabled = true;
 			}
 		}
 	}
