@@ -27,9 +27,9 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 
 		/// <summary>The current document and view.</summary>
-		protected IMonitorSelectionService MonitorSelection
+		protected MonitorSelectionService MonitorSelection
 		{
-			get { return (IMonitorSelectionService)serviceProvider.GetService(typeof(IMonitorSelectionService)); }
+			get { return (MonitorSelectionService)serviceProvider.GetService(typeof(MonitorSelectionService)); }
 		}
 
 		/// <summary>The commands of the set.</summary>
@@ -64,10 +64,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 			get
 			{
-				if (statusHandler != null)
-				{
-					statusHandler(this, EventArgs.Empty);
-				}
+				statusHandler(this, EventArgs.Empty);
 				return base.OleStatus;
 			}
 		}
@@ -83,8 +80,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		private static void OnStatus(MenuCommand command, IServiceProvider serviceProvider, Guid commandContext)
 		{
-			IMonitorSelectionService monitor = serviceProvider.GetService(typeof(IMonitorSelectionService)) as IMonitorSelectionService;
-			DocData docData = monitor != null ? monitor.CurrentDocument as DocData : null;
+			DocData docData = ((MonitorSelectionService)serviceProvider.GetService(typeof(MonitorSelectionService))).CurrentDocument as DocData;
 			command.Visible = command.Enabled = docData != null && docData.EditorFactoryId == commandContext;
 		}
 	}
@@ -108,18 +104,18 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			get { return MonitorSelection.CurrentDocumentView as SingleDiagramDocView; }
 		}
 
-		/// <summary>The elements of the selected shapes, less the diagram's own.</summary>
+		/// <summary>The elements of the selected shapes, less the diagram's own (none while no document is open).</summary>
 		private List<ModelElement> SelectedElements
 		{
 			get
 			{
 				SingleDiagramDocView view = CurrentView;
-				if (view == null || view.Diagram == null)
+				if (view == null)
 				{
 					return new List<ModelElement>();
 				}
 				return view.GetSelectedComponents().OfType<ShapeElement>().Select(s => s.ModelElement)
-					.Where(e => e != null && !e.IsDeleted && e != view.Diagram.ModelElement).Distinct().ToList();
+					.Where(e => e != null && e != view.Diagram.ModelElement).Distinct().ToList();
 			}
 		}
 
@@ -146,7 +142,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 			SingleDiagramDocView view = CurrentView;
 			ElementGroupPrototype prototype = ClipboardPrototype;
-			command.Enabled = view != null && view.Diagram != null && prototype != null
+			command.Enabled = view != null && prototype != null
 				&& new ElementOperations(view, view.Diagram.ModelElement.Partition).CanMerge(view.Diagram, prototype);
 		}
 
@@ -189,7 +185,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 			SingleDiagramDocView view = CurrentView;
 			ElementGroupPrototype prototype = ClipboardPrototype;
-			if (view == null || view.Diagram == null || prototype == null)
+			if (view == null || prototype == null)
 			{
 				return;
 			}

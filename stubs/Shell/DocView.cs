@@ -37,10 +37,9 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		internal void OnDocumentLoaded()
 		{
 			IsLoaded = LoadView();
-			MonitorSelectionService monitor = GetService(typeof(IMonitorSelectionService)) as MonitorSelectionService;
-			if (IsLoaded && monitor != null)
+			if (IsLoaded)
 			{
-				monitor.SetCurrent(this);
+				((MonitorSelectionService)GetService(typeof(MonitorSelectionService))).SetCurrent(this);
 			}
 		}
 
@@ -67,12 +66,14 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 
 		public ICollection GetSelectedComponents() { return selection.Selected; }
-		public int SelectionCount { get { return selection.Count; } }
+		int ISelectionService.SelectionCount { get { return selection.Selected.Count; } }
 		bool ISelectionService.GetComponentSelected(object component) { return ((IList)selection.Selected).Contains(component); }
-		public void SetSelectedComponents(ICollection components) { selection.Set(components, SelectionTypes.Replace); }
-		void ISelectionService.SetSelectedComponents(ICollection components, SelectionTypes selectionType) { selection.Set(components, selectionType); }
-		event EventHandler ISelectionService.SelectionChanging { add { selection.SelectionChanging += value; } remove { selection.SelectionChanging -= value; } }
-		event EventHandler ISelectionService.SelectionChanged { add { selection.SelectionChanged += value; } remove { selection.SelectionChanged -= value; } }
+
+		/// <summary>Replaces the selection (whatever the selection type); nothing here listens to its events.</summary>
+		public void SetSelectedComponents(ICollection components) { selection.Set(components); }
+		void ISelectionService.SetSelectedComponents(ICollection components, SelectionTypes selectionType) { selection.Set(components); }
+		event EventHandler ISelectionService.SelectionChanging { add { } remove { } }
+		event EventHandler ISelectionService.SelectionChanged { add { } remove { } }
 		#endregion
 
 		/// <summary>The view's help context, else what its service provider gives.</summary>
@@ -82,7 +83,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			{
 				return selection.HelpService;
 			}
-			return serviceProvider != null ? serviceProvider.GetService(serviceType) : null;
+			return serviceProvider.GetService(serviceType);
 		}
 	}
 

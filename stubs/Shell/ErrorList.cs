@@ -6,16 +6,15 @@ using Microsoft.VisualStudio.Shell;
 
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
-	/// <summary>An entry of the error list: text, file, place, category and priority.</summary>
+	/// <summary>An entry of the error list: text, file, place and category.</summary>
 	public abstract class ErrorListItem
 	{
-		protected ErrorListItem(string text, string document, int line, int column, TaskPriority priority, TaskErrorCategory errorCategory)
+		protected ErrorListItem(string text, string document, int line, int column, TaskErrorCategory errorCategory)
 		{
 			Text = text;
 			Document = document;
 			Line = line;
 			Column = column;
-			Priority = priority;
 			ErrorCategory = errorCategory;
 		}
 
@@ -23,7 +22,6 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public string Document { get; private set; }
 		public int Line { get; private set; }
 		public int Column { get; private set; }
-		public TaskPriority Priority { get; private set; }
 		public TaskErrorCategory ErrorCategory { get; private set; }
 
 		public override string ToString()
@@ -32,11 +30,11 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 	}
 
-	/// <summary>An error list item made of a text, for a file.</summary>
+	/// <summary>An error list item made of a text, for a file (the priority is not kept: nothing reads it).</summary>
 	public class SimpleErrorListItem : ErrorListItem
 	{
 		public SimpleErrorListItem(string text, string document, TaskPriority priority, TaskErrorCategory errorCategory)
-			: base(text, document, 0, 0, priority, errorCategory)
+			: base(text, document, 0, 0, errorCategory)
 		{
 		}
 	}
@@ -45,21 +43,9 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	public class SerializationErrorListItem : ErrorListItem
 	{
 		public SerializationErrorListItem(IServiceProvider serviceProvider, SerializationMessage message)
-			: base(message.Message, message.Location, message.Line, message.Column, TaskPriority.Normal, GetCategory(message.Kind))
+			: base(message.Message, message.Location, message.Line, message.Column,
+				message.Kind == SerializationMessageKind.Error ? TaskErrorCategory.Error : TaskErrorCategory.Warning)
 		{
-		}
-
-		private static TaskErrorCategory GetCategory(SerializationMessageKind kind)
-		{
-			switch (kind)
-			{
-				case SerializationMessageKind.Error:
-					return TaskErrorCategory.Error;
-				case SerializationMessageKind.Warning:
-					return TaskErrorCategory.Warning;
-				default:
-					return TaskErrorCategory.Message;
-			}
 		}
 	}
 }

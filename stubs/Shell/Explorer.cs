@@ -46,8 +46,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		/// <summary>Whether the window has been shown.</summary>
 		public bool IsVisible { get; private set; }
 
-		/// <summary>The tree container, made on first use.</summary>
-		public override IWin32Window Window
+		/// <summary>The control the window shows: the tree container, made on first use.</summary>
+		public IWin32Window Window
 		{
 			get { return TreeContainer; }
 		}
@@ -59,7 +59,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 				if (treeContainer == null)
 				{
 					treeContainer = CreateTreeContainer();
-					treeContainer.ObjectModelBrowser.AfterSelect += (sender, e) => selection.Set(new[] { e.Node.Tag }, SelectionTypes.Replace);
+					treeContainer.ObjectModelBrowser.AfterSelect += (sender, e) => selection.Set(new[] { e.Node.Tag });
 				}
 				return treeContainer;
 			}
@@ -71,8 +71,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public void Show()
 		{
 			TreeContainer.CreateControl();
-			IMonitorSelectionService monitor = GetService(typeof(IMonitorSelectionService)) as IMonitorSelectionService;
-			ModelingDocData docData = monitor != null ? monitor.CurrentDocument as ModelingDocData : null;
+			ModelingDocData docData = ((MonitorSelectionService)GetService(typeof(MonitorSelectionService))).CurrentDocument as ModelingDocData;
 			TreeContainer.Populate(docData != null ? docData.Store : null);
 			IsVisible = true;
 		}
@@ -115,7 +114,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		protected ModelExplorerTreeContainer(IServiceProvider serviceProvider)
 		{
-			ObjectModelBrowser = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+			ObjectModelBrowser = new TreeView();
 			Controls.Add(ObjectModelBrowser);
 		}
 
@@ -138,10 +137,9 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			return store.ElementDirectory.FindElements(RootElementDomainClassId);
 		}
 
-		/// <summary>Builds the tree of the store's root elements (an empty tree without a store).</summary>
+		/// <summary>Builds the tree of the store's root elements (an empty tree without a store: no document is open).</summary>
 		internal void Populate(Store store)
 		{
-			ObjectModelBrowser.BeginUpdate();
 			ObjectModelBrowser.Nodes.Clear();
 			if (store != null)
 			{
@@ -151,25 +149,16 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 					Walk(visitor, root, null);
 				}
 			}
-			ObjectModelBrowser.ExpandAll();
-			ObjectModelBrowser.EndUpdate();
 		}
 
 		private static void Walk(IElementVisitor visitor, ModelElement element, ModelElement parent)
 		{
-			if (!visitor.Visit(element, parent))
-			{
-				return;
-			}
+			visitor.Visit(element, parent);
 			foreach (DomainRoleInfo role in element.GetDomainClass().AllDomainRolesPlayed.Where(r => r.IsEmbedding))
 			{
 				foreach (ElementLink link in DomainRoleInfo.GetElementLinks(element, role.Id))
 				{
-					ModelElement child = DomainRoleInfo.GetRolePlayer(link, role.OppositeDomainRole.Id);
-					if (child != null)
-					{
-						Walk(visitor, child, element);
-					}
+					Walk(visitor, DomainRoleInfo.GetRolePlayer(link, role.OppositeDomainRole.Id), element);
 				}
 			}
 		}
@@ -178,8 +167,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	/// <summary>Visits the elements of a model tree.</summary>
 	public interface IElementVisitor
 	{
-		/// <summary>Visits an element reached from its parent (null for a root); false to skip what it embeds.</summary>
-		bool Visit(ModelElement element, ModelElement parent);
+		/// <summary>Visits an element reached from its parent (null for a root).</summary>
+		void Visit(ModelElement element, ModelElement parent);
 	}
 
 	/// <summary>Adds a node to the explorer's tree for each element visited, under its parent's node.</summary>
@@ -193,18 +182,12 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			this.container = container;
 		}
 
-		public bool Visit(ModelElement element, ModelElement parent)
+		public void Visit(ModelElement element, ModelElement parent)
 		{
-			if (nodes.ContainsKey(element))
-			{
-				return false;
-			}
-			TreeNode parentNode;
-			TreeNodeCollection siblings = parent != null && nodes.TryGetValue(parent, out parentNode) ? parentNode.Nodes : container.ObjectModelBrowser.Nodes;
+			TreeNodeCollection siblings = parent != null ? nodes[parent].Nodes : container.ObjectModelBrowser.Nodes;
 			TreeNode node = new TreeNode(GetText(element)) { Tag = element };
 			siblings.Add(node);
 			nodes.Add(element, node);
-			return true;
 		}
 
 		/// <summary>The element's name, if its class has one, else its class's name.</summary>

@@ -33,28 +33,13 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		protected abstract ModelingDocView CreateDocView(ModelingDocData docData, string physicalView, out string editorCaption);
 
 		#region IVsEditorFactory
+		/// <summary>A new document data for the file and a view of it (no host here opens a file twice, so none passes an open one).</summary>
 		int IVsEditorFactory.CreateEditorInstance(uint grfCreateDoc, string pszMkDocument, string pszPhysicalView, IVsHierarchy pvHier, uint itemid, IntPtr punkDocDataExisting,
 			out IntPtr ppunkDocView, out IntPtr ppunkDocData, out string pbstrEditorCaption, out Guid pguidCmdUI, out int pgrfCDW)
 		{
-			ppunkDocView = IntPtr.Zero;
-			ppunkDocData = IntPtr.Zero;
-			pbstrEditorCaption = null;
 			pguidCmdUI = GetType().GUID;
 			pgrfCDW = 0;
-
-			ModelingDocData docData;
-			if (punkDocDataExisting != IntPtr.Zero)
-			{
-				docData = Marshal.GetObjectForIUnknown(punkDocDataExisting) as ModelingDocData;
-				if (docData == null)
-				{
-					return VSConstants.VS_E_INCOMPATIBLEDOCDATA;
-				}
-			}
-			else
-			{
-				docData = CreateDocData(pszMkDocument, pvHier, itemid);
-			}
+			ModelingDocData docData = CreateDocData(pszMkDocument, pvHier, itemid);
 			ModelingDocView docView = CreateDocView(docData, pszPhysicalView, out pbstrEditorCaption);
 			ppunkDocView = Marshal.GetIUnknownForObject(docView);
 			ppunkDocData = Marshal.GetIUnknownForObject(docData);

@@ -1,9 +1,8 @@
 // Stand-in for ModelingPackage of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell), which no
-// registry serves: the package base of a DSL, with its tool windows, its toolbox items and the monitor of the
+// registry serves: the package base of a DSL, with its tool windows, its static toolbox items and the monitor of the
 // current document. Written from the calls of 002_ViewModelDiagramDslPackage.
 using System;
 using System.Collections.Generic;
-using System.Drawing.Design;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -15,8 +14,8 @@ using Microsoft.VisualStudio.Shell.Interop;
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
 	/// <summary>
-	/// The package of a DSL: it creates the tool windows added to it, puts its toolbox items in the host's toolbox
-	/// and gives the host the data of its static toolbox items (IVsToolboxItemProvider).
+	/// The package of a DSL: it creates the tool windows added to it and gives the host the data of its static
+	/// toolbox items (IVsToolboxItemProvider).
 	/// </summary>
 	public abstract class ModelingPackage : Package, IVsToolboxItemProvider
 	{
@@ -26,20 +25,13 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		/// <summary>Makes a tool window known to the package; it is created when first asked for.</summary>
 		protected void AddToolWindow(Type toolWindowType)
 		{
-			if (!toolWindows.ContainsKey(toolWindowType))
-			{
-				toolWindows.Add(toolWindowType, null);
-			}
+			toolWindows.Add(toolWindowType, null);
 		}
 
 		/// <summary>The package's tool window of that type, created if asked and not there yet.</summary>
 		public ToolWindowPane GetToolWindow(Type toolWindowType, bool create)
 		{
-			ToolWindowPane window;
-			if (!toolWindows.TryGetValue(toolWindowType, out window))
-			{
-				return null;
-			}
+			ToolWindowPane window = toolWindows[toolWindowType];
 			if (window == null && create)
 			{
 				toolWindows[toolWindowType] = window = (ToolWindowPane)Activator.CreateInstance(toolWindowType, (IServiceProvider)this);
@@ -47,21 +39,15 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			return window;
 		}
 
-		/// <summary>Adds the items of CreateToolboxItems to the host's toolbox service, if it has one.</summary>
+		/// <summary>
+		/// Visual Studio's toolbox service (IToolboxService) takes the items of CreateToolboxItems here; no host here
+		/// has one: the hosts read the static toolbox items (GetItemContent).
+		/// </summary>
 		protected void SetupDynamicToolbox()
 		{
-			IToolboxService toolbox = GetService(typeof(IToolboxService)) as IToolboxService;
-			foreach (ModelingToolboxItem item in CreateToolboxItems())
-			{
-				ToolboxItem toolboxItem = (object)item as ToolboxItem;
-				if (toolbox != null && toolboxItem != null)
-				{
-					toolbox.AddToolboxItem(toolboxItem);
-				}
-			}
 		}
 
-		/// <summary>The toolbox items that the package adds to the toolbox.</summary>
+		/// <summary>The toolbox items that the package adds to a toolbox service.</summary>
 		protected virtual IList<ModelingToolboxItem> CreateToolboxItems()
 		{
 			return new List<ModelingToolboxItem>();
@@ -75,7 +61,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		protected override object GetService(Type serviceType)
 		{
-			if (serviceType == typeof(IMonitorSelectionService))
+			if (serviceType == typeof(MonitorSelectionService))
 			{
 				return monitorSelection;
 			}
@@ -84,31 +70,14 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		/// <summary>
 		/// The host asks for a static toolbox item's data in a clipboard format. The block holds the data's bytes
-		/// (binary-serialized unless they are a stream or a byte array), after their length as a 32-bit integer:
-		/// the host here can't ask a global memory block for its size.
+		/// (binary-serialized), after their length as a 32-bit integer: the host here can't ask a global memory block
+		/// for its size.
 		/// </summary>
 		int IVsToolboxItemProvider.GetItemContent(string itemId, ushort format, out IntPtr global)
 		{
-			global = IntPtr.Zero;
-			object data = GetToolboxItemData(itemId, DataFormats.GetFormat(format));
-			if (data == null)
-			{
-				return VSConstants.E_FAIL;
-			}
-			byte[] bytes = data as byte[];
-			if (bytes == null)
-			{
-				MemoryStream stream = new MemoryStream();
-				if (data is Stream)
-				{
-					((Stream)data).CopyTo(stream);
-				}
-				else
-				{
-					new BinaryFormatter().Serialize(stream, data);
-				}
-				bytes = stream.ToArray();
-			}
+			MemoryStream stream = new MemoryStream();
+			new BinaryFormatter().Serialize(stream, GetToolboxItemData(itemId, DataFormats.GetFormat(format)));
+			byte[] bytes = stream.ToArray();
 			global = Marshal.AllocHGlobal(sizeof(int) + bytes.Length);
 			Marshal.WriteInt32(global, bytes.Length);
 			Marshal.Copy(bytes, 0, global + sizeof(int), bytes.Length);

@@ -1,7 +1,7 @@
 // Stand-in for the registration attributes of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell),
 // which no registry serves. They derive from the real RegistrationAttribute of Microsoft.VisualStudio.Shell.Framework;
-// nothing here writes a registry: the host reads the attributes, so Register and Unregister do nothing.
-// Written from the package's attributes.
+// nothing here writes a registry: the host reads the attributes, so Register and Unregister do nothing, and the
+// attributes keep only what the host reads (a static toolbox item's id). Written from the package's attributes.
 using System;
 using Microsoft.VisualStudio.Shell;
 
@@ -29,12 +29,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		public ProvideXmlEditorChooserBlockSxSWithXmlEditorAttribute(string name, Type factoryType)
 		{
-			Name = name;
-			FactoryType = factoryType;
 		}
 
-		public string Name { get; private set; }
-		public Type FactoryType { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}
@@ -45,12 +41,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		public ProvideStaticToolboxGroupAttribute(string name, string id)
 		{
-			Name = name;
-			Id = id;
 		}
 
-		public string Name { get; private set; }
-		public string Id { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}
@@ -61,22 +53,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		public ProvideStaticToolboxItemAttribute(string groupId, string name, string id, string formats, string helpKeyword, string bitmap, int transparentColor)
 		{
-			GroupId = groupId;
-			Name = name;
 			Id = id;
-			Formats = formats;
-			HelpKeyword = helpKeyword;
-			Bitmap = bitmap;
-			TransparentColor = transparentColor;
 		}
 
-		public string GroupId { get; private set; }
-		public string Name { get; private set; }
 		public string Id { get; private set; }
-		public string Formats { get; private set; }
-		public string HelpKeyword { get; private set; }
-		public string Bitmap { get; private set; }
-		public int TransparentColor { get; private set; }
 		public int Index { get; set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
@@ -88,12 +68,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		public ProvideRelatedFileAttribute(string primaryFileExtension, string relatedFileExtension)
 		{
-			PrimaryFileExtension = primaryFileExtension;
-			RelatedFileExtension = relatedFileExtension;
 		}
 
-		public string PrimaryFileExtension { get; private set; }
-		public string RelatedFileExtension { get; private set; }
 		public string ProjectSystem { get; set; }
 		public RelatedFileType FileOptions { get; set; }
 		public override void Register(RegistrationContext context) { }

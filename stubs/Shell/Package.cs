@@ -14,7 +14,7 @@ namespace Microsoft.VisualStudio.Shell
 	/// A Visual Studio package: sited by the host through IVsPackage.SetSite, which runs Initialize. It answers
 	/// for itself, its menu command service and the services added to it, and asks the host for the rest.
 	/// </summary>
-	public abstract class Package : IVsPackage, IServiceProvider, IDisposable
+	public abstract class Package : IVsPackage, IServiceProvider
 	{
 		private readonly ServiceContainer services;
 		private IOleServiceProvider site;
@@ -34,10 +34,6 @@ namespace Microsoft.VisualStudio.Shell
 		protected void RegisterEditorFactory(IVsEditorFactory factory)
 		{
 			IVsRegisterEditors registerEditors = (IVsRegisterEditors)GetService(typeof(SVsRegisterEditors));
-			if (registerEditors == null)
-			{
-				throw new InvalidOperationException("The host offers no SVsRegisterEditors service.");
-			}
 			Guid editorGuid = factory.GetType().GUID;
 			uint cookie;
 			ErrorHandler.ThrowOnFailure(registerEditors.RegisterEditor(ref editorGuid, factory, out cookie));
@@ -58,27 +54,11 @@ namespace Microsoft.VisualStudio.Shell
 			return GetService(serviceType);
 		}
 
-		protected virtual void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				services.Dispose();
-			}
-		}
-
-		public void Dispose()
-		{
-			Dispose(true);
-		}
-
 		#region IVsPackage
 		int IVsPackage.SetSite(IOleServiceProvider psp)
 		{
 			site = psp;
-			if (site != null)
-			{
-				Initialize();
-			}
+			Initialize();
 			return VSConstants.S_OK;
 		}
 
@@ -90,7 +70,7 @@ namespace Microsoft.VisualStudio.Shell
 
 		int IVsPackage.Close()
 		{
-			Dispose();
+			services.Dispose();
 			return VSConstants.S_OK;
 		}
 
@@ -128,14 +108,10 @@ namespace Microsoft.VisualStudio.Shell
 
 			public object GetService(Type serviceType)
 			{
-				if (package.site == null)
-				{
-					return null;
-				}
 				Guid serviceGuid = serviceType.GUID;
 				Guid unknown = VSConstants.IID_IUnknown;
 				IntPtr pointer;
-				if (ErrorHandler.Failed(package.site.QueryService(ref serviceGuid, ref unknown, out pointer)) || pointer == IntPtr.Zero)
+				if (ErrorHandler.Failed(package.site.QueryService(ref serviceGuid, ref unknown, out pointer)))
 				{
 					return null;
 				}
@@ -163,15 +139,9 @@ namespace Microsoft.VisualStudio.Shell
 			this.provider = provider;
 		}
 
-		/// <summary>The control the window shows.</summary>
-		public virtual System.Windows.Forms.IWin32Window Window
-		{
-			get { return null; }
-		}
-
 		protected virtual object GetService(Type serviceType)
 		{
-			return provider != null ? provider.GetService(serviceType) : null;
+			return provider.GetService(serviceType);
 		}
 
 		object IServiceProvider.GetService(Type serviceType)
@@ -190,7 +160,6 @@ namespace Microsoft.VisualStudio.Shell
 	public enum TaskErrorCategory
 	{
 		Error,
-		Warning,
-		Message
+		Warning
 	}
 }

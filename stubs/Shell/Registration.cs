@@ -1,7 +1,8 @@
 // Stand-in for the registration attributes of Microsoft.VisualStudio.Shell (Microsoft.VisualStudio.Shell.15.0,
 // which can't run here: its Package.SetSite loads WPF, failing under Mono). They derive from the real
 // RegistrationAttribute of Microsoft.VisualStudio.Shell.Framework. Nothing here writes a registry: the host reads
-// the attributes themselves, so Register and Unregister do nothing. Written from the package's attributes.
+// the attributes themselves, so Register and Unregister do nothing, and the attributes keep only what the host reads
+// (the tool window's type, the editor factory and priority of an extension). Written from the package's attributes.
 using System;
 using Microsoft.VisualStudio.Shell.Interop;
 
@@ -23,10 +24,7 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public DefaultRegistryRootAttribute(string root)
 		{
-			Root = root;
 		}
-
-		public string Root { get; private set; }
 	}
 
 	/// <summary>A tool window of the package.</summary>
@@ -53,12 +51,8 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public ProvideToolWindowVisibilityAttribute(Type toolWindow, string commandUIGuid)
 		{
-			ToolWindow = toolWindow;
-			CommandUIGuid = new Guid(commandUIGuid);
 		}
 
-		public Type ToolWindow { get; private set; }
-		public Guid CommandUIGuid { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}
@@ -69,12 +63,8 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public ProvideEditorFactoryAttribute(Type factoryType, short nameResourceID)
 		{
-			FactoryType = factoryType;
-			NameResourceID = nameResourceID;
 		}
 
-		public Type FactoryType { get; private set; }
-		public short NameResourceID { get; private set; }
 		public __VSEDITORTRUSTLEVEL TrustLevel { get; set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
@@ -104,12 +94,8 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public ProvideEditorLogicalViewAttribute(Type factoryType, string logicalView)
 		{
-			FactoryType = factoryType;
-			LogicalView = new Guid(logicalView);
 		}
 
-		public Type FactoryType { get; private set; }
-		public Guid LogicalView { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}
@@ -120,10 +106,8 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public ProvideToolboxItemsAttribute(int version)
 		{
-			Version = version;
 		}
 
-		public int Version { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}
@@ -134,12 +118,8 @@ namespace Microsoft.VisualStudio.Shell
 	{
 		public ProvideMenuResourceAttribute(string resourceID, int version)
 		{
-			ResourceID = resourceID;
-			Version = version;
 		}
 
-		public string ResourceID { get; private set; }
-		public int Version { get; private set; }
 		public override void Register(RegistrationContext context) { }
 		public override void Unregister(RegistrationContext context) { }
 	}

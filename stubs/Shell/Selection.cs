@@ -10,28 +10,29 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
-	/// <summary>The document and view that are current, as command sets see them.</summary>
-	public interface IMonitorSelectionService
+	/// <summary>
+	/// The document and view that are current, as command sets see them (the package's service): a view makes itself
+	/// current once its document has loaded.
+	/// </summary>
+	public sealed class MonitorSelectionService
 	{
-		object CurrentDocument { get; }
-		object CurrentDocumentView { get; }
-	}
+		internal MonitorSelectionService()
+		{
+		}
 
-	/// <summary>The package's monitor: a view makes itself current once its document has loaded.</summary>
-	internal sealed class MonitorSelectionService : IMonitorSelectionService
-	{
 		public object CurrentDocument { get; private set; }
 		public object CurrentDocumentView { get; private set; }
 
 		internal void SetCurrent(ModelingDocView view)
 		{
 			CurrentDocumentView = view;
-			CurrentDocument = view != null ? view.DocData : null;
+			CurrentDocument = view.DocData;
 		}
 	}
 
 	/// <summary>
-	/// The help context of a window: the keywords given for its current selection (cleared when it changes).
+	/// The help context of a window: the keywords given for its current selection (cleared when it changes). Nothing
+	/// here removes keywords, makes local contexts or shows help.
 	/// </summary>
 	public sealed class HelpContextService : IHelpService
 	{
@@ -53,12 +54,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			keywords.Clear();
 		}
 
-		public void RemoveContextAttribute(string name, string value)
-		{
-			keywords.RemoveAll(k => k.Key == value);
-		}
-
-		public IHelpService CreateLocalContext(HelpContextType contextType) { return new HelpContextService(); }
+		public void RemoveContextAttribute(string name, string value) { }
+		public IHelpService CreateLocalContext(HelpContextType contextType) { return null; }
 		public void RemoveLocalContext(IHelpService localContext) { }
 		public void ShowHelpFromKeyword(string helpKeyword) { }
 		public void ShowHelpFromUrl(string helpUrl) { }
@@ -78,34 +75,14 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		public HelpContextService HelpService { get; private set; }
 		public object PrimarySelection { get { return selected.FirstOrDefault(); } }
-		public int Count { get { return selected.Length; } }
-		public ICollection Selected { get { return (object[])selected.Clone(); } }
+		public ICollection Selected { get { return selected; } }
 
-		public event EventHandler SelectionChanging;
-		public event EventHandler SelectionChanged;
-
-		public void Set(ICollection components, SelectionTypes selectionType)
+		/// <summary>Replaces the selection; the window's help context is cleared and the window told.</summary>
+		public void Set(ICollection components)
 		{
-			object[] newSelection = components != null ? components.Cast<object>().ToArray() : new object[0];
-			if ((selectionType & SelectionTypes.Add) != 0)
-			{
-				newSelection = selected.Union(newSelection).ToArray();
-			}
-			else if ((selectionType & SelectionTypes.Remove) != 0)
-			{
-				newSelection = selected.Except(newSelection).ToArray();
-			}
-			if (SelectionChanging != null)
-			{
-				SelectionChanging(this, EventArgs.Empty);
-			}
-			selected = newSelection;
+			selected = components.Cast<object>().ToArray();
 			HelpService.ClearContextAttributes();
 			onSelectionChanged(EventArgs.Empty);
-			if (SelectionChanged != null)
-			{
-				SelectionChanged(this, EventArgs.Empty);
-			}
 		}
 	}
 }

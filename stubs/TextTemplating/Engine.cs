@@ -8,13 +8,12 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Microsoft.VisualStudio.TextTemplating
 {
-	/// <summary>A directive processor whose directives take 'requires' and 'provides' arguments (name='value';...).</summary>
+	/// <summary>A directive processor whose directives take 'requires' arguments (name='value';...); its provides are its defaults.</summary>
 	public abstract class RequiresProvidesDirectiveProcessor : DirectiveProcessor
 	{
 		private readonly StringBuilder preInitializationCode = new StringBuilder();
@@ -41,42 +40,21 @@ namespace Microsoft.VisualStudio.TextTemplating
 			classCode.Clear();
 		}
 
-		/// <summary>The processor's defaults, the directive's values over them (names in any case), the host's for what is still missing; then the code.</summary>
+		/// <summary>The processor's defaults, the directive's requires values over them (names in any case); then the code.</summary>
 		public override void ProcessDirective(string directiveName, IDictionary<string, string> arguments)
 		{
 			Dictionary<string, string> requires = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 			Dictionary<string, string> provides = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 			InitializeRequiresDictionary(directiveName, requires);
 			InitializeProvidesDictionary(directiveName, provides);
-			Apply(arguments, "requires", requires);
-			Apply(arguments, "provides", provides);
-			foreach (string name in requires.Where(p => p.Value == null).Select(p => p.Key).ToList())
+			foreach (Match match in Regex.Matches(arguments["requires"], @"(\w+)\s*=\s*'([^']*)'"))
 			{
-				requires[name] = Host.ResolveParameterValue(directiveName, FriendlyName, name);
-				if (requires[name] == null)
-				{
-					throw new DirectiveProcessorException("Could not resolve required value '" + name + "'");
-				}
+				requires[match.Groups[1].Value] = match.Groups[2].Value;
 			}
 			PostProcessArguments(directiveName, requires, provides);
 			GeneratePreInitializationCode(directiveName, preInitializationCode, languageProvider, requires, provides);
 			GeneratePostInitializationCode(directiveName, postInitializationCode, languageProvider, requires, provides);
 			GenerateTransformCode(directiveName, classCode, languageProvider, requires, provides);
-		}
-
-		private static void Apply(IDictionary<string, string> arguments, string argument, Dictionary<string, string> values)
-		{
-			string text;
-			if (arguments.TryGetValue(argument, out text))
-			{
-				foreach (Match match in Regex.Matches(text, @"(\w+)\s*=\s*'([^']*)'"))
-				{
-					if (values.ContainsKey(match.Groups[1].Value))
-					{
-						values[match.Groups[1].Value] = match.Groups[2].Value;
-					}
-				}
-			}
 		}
 
 		protected abstract void InitializeRequiresDictionary(string directiveName, IDictionary<string, string> requiresDictionary);

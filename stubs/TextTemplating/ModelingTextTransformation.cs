@@ -35,10 +35,7 @@ namespace Microsoft.VisualStudio.TextTemplating.VSHost
 		/// <summary>Adds a domain model to the store (the directives' pre-initialization code).</summary>
 		protected void AddDomainModel(Type domainModelType)
 		{
-			if (!domainModels.Contains(domainModelType))
-			{
-				domainModels.Add(domainModelType);
-			}
+			domainModels.Add(domainModelType);
 		}
 
 		/// <summary>Validates the store for the categories named ("Open|Load|Save|Menu"), adding what is logged to the errors.</summary>
@@ -47,13 +44,7 @@ namespace Microsoft.VisualStudio.TextTemplating.VSHost
 			ValidationCategories asked = 0;
 			foreach (string name in categories.Split('|'))
 			{
-				ValidationCategories category;
-				if (!Enum.TryParse(name.Trim(), true, out category))
-				{
-					errors.Add(new CompilerError(string.Empty, 0, 0, null, "Unknown validation category '" + name.Trim() + "'"));
-					return;
-				}
-				asked |= category;
+				asked |= (ValidationCategories)Enum.Parse(typeof(ValidationCategories), name, true);
 			}
 			ValidationController controller = new ValidationController();
 			controller.Validate(Store, asked);
@@ -69,16 +60,6 @@ namespace Microsoft.VisualStudio.TextTemplating.VSHost
 			string full = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(modelPath)), path));
 			Uri template = new Uri(Path.GetFullPath(templatePath));
 			return Uri.UnescapeDataString(template.MakeRelativeUri(new Uri(full)).ToString()).Replace('/', Path.DirectorySeparatorChar);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && store != null)
-			{
-				store.Dispose();
-				store = null;
-			}
-			base.Dispose(disposing);
 		}
 	}
 }

@@ -16,22 +16,20 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>Names a compartment of a compartment shape.</summary>
 	public class CompartmentDescription
 	{
-		public CompartmentDescription(string name, string title)
+		public CompartmentDescription(string name)
 		{
 			Name = name;
-			Title = title;
 		}
 
 		public string Name { get; private set; }
-		public string Title { get; private set; }
 	}
 
-	/// <summary>A compartment that lists elements. Colors, fonts and collapsing are accepted and not kept.</summary>
+	/// <summary>A compartment that lists elements. Title, colors, fonts and collapsing are accepted and not kept.</summary>
 	public class ElementListCompartmentDescription : CompartmentDescription
 	{
 		public ElementListCompartmentDescription(string name, string title, Color titleFillColor, bool allowCustomTitleFillColor,
 			Color compartmentFillColor, bool allowCustomCompartmentFillColor, object titleFontSettings, object itemFontSettings, bool isDefaultCollapsed)
-			: base(name, title)
+			: base(name)
 		{
 		}
 	}
@@ -53,7 +51,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	/// <summary>
 	/// Fills a compartment with the elements that the getter returns for the shape's subject, each
-	/// shown by the value of a domain property. The last three arguments (null in 001) are not used.
+	/// shown by the value of a domain property. The domain class and the last three arguments (null
+	/// in 001) are not used.
 	/// </summary>
 	public class ElementListCompartmentMapping : CompartmentMapping
 	{
@@ -70,28 +69,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		public override void InitializeCompartmentShape(CompartmentShape parentShape)
 		{
-			if (parentShape == null)
-			{
-				throw new ArgumentNullException("parentShape");
-			}
-			Compartment compartment = parentShape.FindCompartment(CompartmentId);
-			if (compartment == null)
-			{
-				return;
-			}
-			ModelElement subject = parentShape.ModelElement;
-			IList elements = subject != null && elementListGetter != null ? elementListGetter(subject) : null;
 			DomainPropertyInfo displayProperty = parentShape.Store.DomainDataDirectory.FindDomainProperty(displayPropertyId);
-			compartment.SetItems((elements ?? new object[0]).OfType<ModelElement>().Select(e => DisplayText(e, displayProperty)));
-		}
-
-		private static string DisplayText(ModelElement element, DomainPropertyInfo displayProperty)
-		{
-			if (displayProperty == null || !element.GetDomainClass().IsDerivedFrom(displayProperty.DomainClass))
-			{
-				return element.ToString();
-			}
-			return Convert.ToString(displayProperty.GetValue(element), CultureInfo.CurrentCulture) ?? string.Empty;
+			parentShape.FindCompartment(CompartmentId).SetItems(elementListGetter(parentShape.ModelElement).OfType<ModelElement>()
+				.Select(e => Convert.ToString(displayProperty.GetValue(e), CultureInfo.CurrentCulture)));
 		}
 	}
 }

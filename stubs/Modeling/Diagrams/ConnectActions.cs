@@ -2,8 +2,8 @@
 // mouse action, connect actions and connection types, written from the calls of 001_Dsl
 // (ConnectActions.cs, ShapesAndConnectors.cs, Diagram.cs). There is no mouse: the view keeps the
 // toolbox item chosen for it (the toolbox service's selection) and the mouse action the diagram gives
-// it; no shape is ever pressed (MouseDownHitShape is null), the cursor is the one the action gives for
-// the state it is in, or the current one, and a drag between two shapes is a call (Drag).
+// it; no shape is ever pressed (MouseDownHitShape is null), no state has a cursor of its own (the
+// cursor is the current one), and a drag between two shapes is a call (Drag).
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
@@ -67,15 +67,15 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
-		/// <summary>Whether a connection can start at the source (target null) or join the source to the target.</summary>
+		/// <summary>Whether a connection can start at the source (target null) or join the source to the target: a derived type asks its builder.</summary>
 		public virtual bool CanCreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, ref string connectionWarning)
 		{
-			return sourceShapeElement != null;
+			return true;
 		}
 
 		public virtual bool IsValidSourceAndTarget(ShapeElement sourceShapeElement, ShapeElement targetShapeElement)
 		{
-			return sourceShapeElement != null && targetShapeElement != null;
+			return true;
 		}
 
 		/// <summary>Makes the connection; a derived type makes the model link between the shapes' elements.</summary>
@@ -87,7 +87,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>
 	/// The action that connects two shapes on a diagram with one of its connection types.
 	/// </summary>
-	public class ConnectAction : MouseAction, IDisposable
+	public class ConnectAction : MouseAction
 	{
 		/// <summary>An action on the diagram; the flag (true in 001) changes nothing here.</summary>
 		public ConnectAction(Diagram diagram, bool flag)
@@ -98,32 +98,26 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public Diagram Diagram { get; private set; }
 
 		/// <summary>The shape on which the mouse went down: none, as there is no mouse.</summary>
-		public ShapeElement MouseDownHitShape { get; private set; }
-
-		/// <summary>The cursor for the action's state (searching for a source until a shape is pressed), else the current one.</summary>
-		public virtual Cursor GetCursor(Cursor currentCursor, DiagramClientView diagramClientView, PointD mousePosition)
+		public ShapeElement MouseDownHitShape
 		{
-			Cursor cursor = GetCursorFromCursorType(MouseDownHitShape == null ? ConnectActionCursor.SearchingSource : ConnectActionCursor.SearchingTarget);
-			return cursor ?? currentCursor;
+			get { return null; }
 		}
 
-		/// <summary>The cursor for a state: searching for a source or target falls back on the source or target cursor; none of its own.</summary>
+		/// <summary>The cursor: the current one.</summary>
+		public virtual Cursor GetCursor(Cursor currentCursor, DiagramClientView diagramClientView, PointD mousePosition)
+		{
+			return currentCursor;
+		}
+
+		/// <summary>The cursor for a state: none of its own.</summary>
 		protected virtual Cursor GetCursorFromCursorType(ConnectActionCursor connectActionCursor)
 		{
-			switch (connectActionCursor)
-			{
-				case ConnectActionCursor.SearchingSource:
-					return GetCursorFromCursorType(ConnectActionCursor.Source);
-				case ConnectActionCursor.SearchingTarget:
-					return GetCursorFromCursorType(ConnectActionCursor.Target);
-				default:
-					return null;
-			}
+			return null;
 		}
 
 		/// <summary>
 		/// A drag with this action from the source shape to the target shape: the first of the action's connection types
-		/// that can start at the source and join it to the target makes the connection, in a transaction.
+		/// that can join the source to the target makes the connection, in a transaction.
 		/// </summary>
 		/// <returns>Whether a connection was made.</returns>
 		public bool Drag(ShapeElement sourceShape, ShapeElement targetShape)
@@ -131,7 +125,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			string warning = string.Empty;
 			foreach (ConnectionType connectionType in GetConnectionTypes(sourceShape, targetShape))
 			{
-				if (connectionType.CanCreateConnection(sourceShape, null, ref warning) && connectionType.CanCreateConnection(sourceShape, targetShape, ref warning))
+				if (connectionType.CanCreateConnection(sourceShape, targetShape, ref warning))
 				{
 					using (Transaction transaction = Diagram.Store.TransactionManager.BeginTransaction("Create connection"))
 					{
@@ -150,12 +144,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			return new ConnectionType[0];
 		}
 
-		public void Dispose()
-		{
-			Dispose(true);
-			GC.SuppressFinalize(this);
-		}
-
+		/// <summary>A derived action releases its cursors here; nothing disposes an action.</summary>
 		protected virtual void Dispose(bool disposing)
 		{
 		}

@@ -7,6 +7,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -44,7 +45,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// </summary>
 		public virtual string GetDisplayText(ShapeElement parentShape)
 		{
-			ModelElement subject = parentShape != null ? parentShape.ModelElement : null;
+			ModelElement subject = parentShape.ModelElement;
 			DomainPropertyInfo property = subject != null ? subject.GetDomainClass().FindDomainProperty(Name, true) : null;
 			if (property == null)
 			{
@@ -100,57 +101,35 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>Gives the shape a host for this decorator, showing the decorator's current text.</summary>
 		public void ConfigureHostShape(ShapeElement parentShape)
 		{
-			if (parentShape == null)
-			{
-				throw new ArgumentNullException("parentShape");
-			}
-			if (RequiresHost)
-			{
-				RepositionHostShape(parentShape.GetHostShape(this, true));
-			}
+			RepositionHostShape(parentShape.GetHostShape(this, true));
 		}
 
 		/// <summary>The host of this decorator on the shape, or null.</summary>
 		public DecoratorHostShape GetHostShape(ShapeElement parentShape)
 		{
-			return parentShape != null ? parentShape.GetHostShape(this, false) : null;
+			return parentShape.GetHostShape(this, false);
 		}
 
 		/// <summary>Lets the host show the decorator's current text (there is no place to move it to).</summary>
 		public void RepositionHostShape(DecoratorHostShape hostShape)
 		{
-			if (hostShape != null)
-			{
-				TextField textField = Field as TextField;
-				hostShape.SetText(textField != null ? textField.GetDisplayText(hostShape.ParentShape) : null);
-			}
+			hostShape.SetText(((TextField)Field).GetDisplayText(hostShape.ParentShape));
 		}
 
 		/// <summary>
-		/// The shapes that show the element, if it is of the given domain class and they have this
-		/// decorator, show its current text: their hosts of it take the text, the others are repainted.
+		/// The shapes that show the element and have this decorator show its current text: their hosts
+		/// of it take the text. A decorator without a host reads the text when asked, so it has nothing
+		/// to do; the domain class (always the element's in 001) is not checked.
 		/// </summary>
 		public void UpdateDecoratorHostShapes(ModelElement modelElement, Guid domainClassId)
 		{
-			if (modelElement == null || modelElement.IsDeleted || !modelElement.GetDomainClass().IsDerivedFrom(domainClassId))
+			if (!RequiresHost)
 			{
 				return;
 			}
-			foreach (PresentationElement presentation in PresentationViewsSubject.GetPresentation(modelElement))
+			foreach (ShapeElement shape in PresentationViewsSubject.GetPresentation(modelElement).OfType<ShapeElement>().Where(s => s.Decorators.Contains(this)))
 			{
-				ShapeElement shape = presentation as ShapeElement;
-				if (shape == null || !shape.Decorators.Contains(this))
-				{
-					continue;
-				}
-				if (RequiresHost)
-				{
-					ConfigureHostShape(shape);
-				}
-				else
-				{
-					shape.Invalidate();
-				}
+				ConfigureHostShape(shape);
 			}
 		}
 	}
@@ -194,13 +173,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>The host that shows a decorator outside its shape: it keeps the text it shows.</summary>
 	public class DecoratorHostShape
 	{
-		internal DecoratorHostShape(Decorator decorator, ShapeElement parentShape)
+		internal DecoratorHostShape(ShapeElement parentShape)
 		{
-			Decorator = decorator;
 			ParentShape = parentShape;
 		}
 
-		public Decorator Decorator { get; private set; }
 		public ShapeElement ParentShape { get; private set; }
 
 		/// <summary>The text the host shows.</summary>

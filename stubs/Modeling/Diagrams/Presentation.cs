@@ -42,17 +42,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		/// <summary>Makes the presentation element show the subject (the link lives in the presentation's partition).</summary>
 		public PresentationViewsSubject(ModelElement subject, PresentationElement presentation)
-			: this(presentation != null ? presentation.Partition : null,
-				new RoleAssignment(SubjectDomainRoleId, subject), new RoleAssignment(PresentationDomainRoleId, presentation))
+			: this(presentation.Partition, new[] { new RoleAssignment(SubjectDomainRoleId, subject), new RoleAssignment(PresentationDomainRoleId, presentation) }, null)
 		{
 		}
 
 		/// <summary>A link whose roles are given by assignments; a role can wait for a moniker to be resolved.</summary>
-		public PresentationViewsSubject(Partition partition, params RoleAssignment[] roleAssignments)
-			: this(partition, roleAssignments, null)
-		{
-		}
-
 		public PresentationViewsSubject(Partition partition, RoleAssignment[] roleAssignments, PropertyAssignment[] propertyAssignments)
 			: base(partition, roleAssignments, propertyAssignments)
 		{
@@ -73,10 +67,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The presentation elements that show the element.</summary>
 		public static LinkedElementCollection<PresentationElement> GetPresentation(ModelElement element)
 		{
-			if (element == null)
-			{
-				throw new ArgumentNullException("element");
-			}
 			DiagramsDomain.Register(element.Store);
 			return new LinkedElementCollection<PresentationElement>(element, SubjectDomainRoleId);
 		}
@@ -84,10 +74,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The links from the element to the presentation elements that show it.</summary>
 		public static ReadOnlyCollection<PresentationViewsSubject> GetLinksToPresentation(ModelElement subject)
 		{
-			if (subject == null)
-			{
-				throw new ArgumentNullException("subject");
-			}
 			DiagramsDomain.Register(subject.Store);
 			return DomainRoleInfo.GetElementLinks<PresentationViewsSubject>(subject, SubjectDomainRoleId);
 		}
@@ -95,10 +81,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The element that the presentation element shows, or null.</summary>
 		public static ModelElement GetSubject(PresentationElement presentation)
 		{
-			if (presentation == null)
-			{
-				throw new ArgumentNullException("presentation");
-			}
 			return DomainRoleInfo.GetElementLinks<PresentationViewsSubject>(presentation, PresentationDomainRoleId)
 				.Select(l => l.Subject).FirstOrDefault(s => s != null);
 		}
@@ -136,7 +118,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>
 	/// Makes the store know the relationships of the diagrams before they are first used: their
 	/// roles are looked up by id (to read a model element's presentations, for instance) before
-	/// any link of theirs exists.
+	/// any link of theirs exists. A presentation element registers them when it is made.
 	/// </summary>
 	internal static class DiagramsDomain
 	{

@@ -170,15 +170,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			{
 				return;
 			}
-			DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(subject.GetDomainClass().Id);
-			if (serializer == null || string.IsNullOrEmpty(serializer.MonikerTagName))
-			{
-				SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Warning,
-					string.Format(CultureInfo.CurrentCulture, "The subject of {0} {1} ({2}) can't be written as a moniker; the shape is written without it.",
-						presentation.GetDomainClass().Name, presentation.Id, subject.GetDomainClass().Name), null);
-				return;
-			}
-			serializer.WriteMoniker(serializationContext, subject, writer, presentation, PresentationSerializer(serializationContext));
+			serializationContext.Directory.GetSerializer(subject.GetDomainClass().Id).WriteMoniker(serializationContext, subject, writer, presentation, PresentationSerializer(serializationContext));
 		}
 
 		/// <summary>
@@ -198,9 +190,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				Moniker moniker = entry.Value.TryCreateMonikerInstance(serializationContext, reader, presentation, PresentationViewsSubject.DomainClassId, presentation.Partition);
 				if (moniker != null)
 				{
-					new PresentationViewsSubject(presentation.Partition,
+					new PresentationViewsSubject(presentation.Partition, new[]
+					{
 						new RoleAssignment(PresentationViewsSubject.PresentationDomainRoleId, presentation),
-						new RoleAssignment(PresentationViewsSubject.SubjectDomainRoleId, moniker));
+						new RoleAssignment(PresentationViewsSubject.SubjectDomainRoleId, moniker)
+					}, null);
 				}
 				SerializationUtilities.Skip(reader);
 				return true;
@@ -210,25 +204,22 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		#endregion
 
 		#region Nested child shapes
-		/// <summary>Writes the nested child shapes that have serializers (not compartments), if any.</summary>
+		/// <summary>Writes the nested child shapes (not compartments), if any, each by its serializer.</summary>
 		internal static void WriteNestedChildShapes(SerializationContext serializationContext, ShapeElement shape, XmlWriter writer)
 		{
-			List<KeyValuePair<ShapeElement, DomainClassXmlSerializer>> children = shape.NestedChildShapes
-				.Where(c => !(c is Compartment))
-				.Select(c => new KeyValuePair<ShapeElement, DomainClassXmlSerializer>(c, serializationContext.Directory.GetSerializer(c.GetDomainClass().Id)))
-				.Where(p => p.Value != null).ToList();
+			List<ShapeElement> children = shape.NestedChildShapes.Where(c => !(c is Compartment)).ToList();
 			if (children.Count == 0)
 			{
 				return;
 			}
 			writer.WriteStartElement(NestedChildShapesTag);
-			foreach (KeyValuePair<ShapeElement, DomainClassXmlSerializer> child in children)
+			foreach (ShapeElement child in children)
 			{
 				if (serializationContext.Result.Failed)
 				{
 					break;
 				}
-				child.Value.Write(serializationContext, child.Key, writer);
+				serializationContext.Directory.GetSerializer(child.GetDomainClass().Id).Write(serializationContext, child, writer);
 			}
 			writer.WriteEndElement();
 		}
@@ -289,15 +280,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			{
 				return;
 			}
-			DomainClassXmlSerializer fromSerializer = serializationContext.Directory.GetSerializer(from.GetDomainClass().Id);
-			DomainClassXmlSerializer toSerializer = serializationContext.Directory.GetSerializer(to.GetDomainClass().Id);
-			if (fromSerializer == null || toSerializer == null)
-			{
-				return;
-			}
 			writer.WriteStartElement(NodesTag);
-			fromSerializer.WriteMoniker(serializationContext, from, writer, connector, PresentationSerializer(serializationContext));
-			toSerializer.WriteMoniker(serializationContext, to, writer, connector, PresentationSerializer(serializationContext));
+			foreach (NodeShape end in new[] { from, to })
+			{
+				serializationContext.Directory.GetSerializer(end.GetDomainClass().Id).WriteMoniker(serializationContext, end, writer, connector, PresentationSerializer(serializationContext));
+			}
 			writer.WriteEndElement();
 		}
 

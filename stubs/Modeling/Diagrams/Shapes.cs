@@ -14,7 +14,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>
 	/// A presentation element that has a place on a diagram: a node shape, a connector, a compartment
 	/// or the diagram itself. It is initialized when made: its class style set, its instance resources,
-	/// then OnInitialize (shape fields and decorators).
+	/// then OnInitialize.
 	/// </summary>
 	public abstract class ShapeElement : PresentationElement
 	{
@@ -34,21 +34,13 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The shapes nested in this one: a diagram's node shapes and connectors, a compartment shape's compartments.</summary>
 		public LinkedElementCollection<ShapeElement> NestedChildShapes
 		{
-			get
-			{
-				DiagramsDomain.Register(Store);
-				return new LinkedElementCollection<ShapeElement>(this, ParentShapeContainsNestedChildShapes.ParentShapeDomainRoleId);
-			}
+			get { return new LinkedElementCollection<ShapeElement>(this, ParentShapeContainsNestedChildShapes.ParentShapeDomainRoleId); }
 		}
 
 		/// <summary>The shape this one is nested in, or null.</summary>
 		public ShapeElement ParentShape
 		{
-			get
-			{
-				DiagramsDomain.Register(Store);
-				return DomainRoleInfo.GetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId) as ShapeElement;
-			}
+			get { return DomainRoleInfo.GetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId) as ShapeElement; }
 		}
 
 		/// <summary>The diagram this shape is on (a diagram is on itself), or null.</summary>
@@ -92,9 +84,10 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
+		/// <summary>The outline of the shape: none of its own (nothing is drawn).</summary>
 		public virtual ShapeGeometry ShapeGeometry
 		{
-			get { return ShapeGeometries.Rectangle; }
+			get { return null; }
 		}
 
 		public virtual bool HasBackgroundGradient
@@ -145,19 +138,17 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		public static Decorator FindDecorator(IList<Decorator> decorators, string decoratorName)
 		{
-			return decorators == null ? null : decorators.FirstOrDefault(d => d != null && d.Field != null && d.Field.Name == decoratorName);
+			return decorators.FirstOrDefault(d => d.Field.Name == decoratorName);
 		}
 
 		public static ShapeField FindShapeField(IList<ShapeField> shapeFields, string shapeFieldName)
 		{
-			return shapeFields == null ? null : shapeFields.FirstOrDefault(f => f != null && f.Name == shapeFieldName);
+			return shapeFields.FirstOrDefault(f => f.Name == shapeFieldName);
 		}
 
-		/// <summary>Called when the shape is made: makes the class's shape fields and decorators.</summary>
+		/// <summary>Called when the shape is made (the shapes of 001 configure their decorators' hosts).</summary>
 		public virtual void OnInitialize()
 		{
-			IList<ShapeField> shapeFields = ShapeFields;
-			IList<Decorator> decorators = Decorators;
 		}
 
 		/// <summary>Called when the shape's bounds are fixed up; there is no layout, so it changes nothing by itself.</summary>
@@ -165,13 +156,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
-		/// <summary>Asks for a repaint: nothing is painted, so the host shapes of the decorators take their texts anew.</summary>
+		/// <summary>Asks for a repaint: nothing is painted.</summary>
 		public void Invalidate()
 		{
-			foreach (DecoratorHostShape host in hostShapes.Values.ToList())
-			{
-				host.Decorator.RepositionHostShape(host);
-			}
 		}
 
 		internal DecoratorHostShape GetHostShape(Decorator decorator, bool create)
@@ -179,7 +166,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			DecoratorHostShape host;
 			if (!hostShapes.TryGetValue(decorator, out host) && create)
 			{
-				hostShapes[decorator] = host = new DecoratorHostShape(decorator, this);
+				hostShapes[decorator] = host = new DecoratorHostShape(this);
 				Store.RecordUndo(() => hostShapes.Remove(decorator));
 			}
 			return host;
@@ -228,7 +215,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public CompartmentMapping[] GetCompartmentMappings()
 		{
 			ModelElement subject = ModelElement;
-			return (subject != null ? GetCompartmentMappings(subject.GetType()) : null) ?? new CompartmentMapping[0];
+			return subject != null ? GetCompartmentMappings(subject.GetType()) : new CompartmentMapping[0];
 		}
 
 		protected virtual CompartmentMapping[] GetCompartmentMappings(Type melType)
@@ -245,15 +232,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public override void OnInitialize()
 		{
 			base.OnInitialize();
-			foreach (CompartmentDescription description in GetCompartmentDescriptions() ?? new CompartmentDescription[0])
+			foreach (CompartmentDescription description in GetCompartmentDescriptions())
 			{
-				if (description != null && FindCompartment(description.Name) == null)
-				{
-					Compartment compartment = new Compartment(Partition);
-					compartment.Name = description.Name;
-					compartment.Title = description.Title;
-					NestedChildShapes.Add(compartment);
-				}
+				NestedChildShapes.Add(new Compartment(Partition) { Name = description.Name });
 			}
 		}
 	}
@@ -272,9 +253,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		/// <summary>The name of the compartment (its description's name).</summary>
 		public string Name { get; internal set; }
-
-		/// <summary>The title of the compartment.</summary>
-		public string Title { get; internal set; }
 
 		/// <summary>The texts of the items listed, in order.</summary>
 		public ReadOnlyCollection<string> Items
@@ -298,28 +276,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
-		public virtual bool ForwardDragDropToParent
+		public bool ForwardDragDropToParent
 		{
 			get { return false; }
 		}
 	}
 
-	/// <summary>A connector.</summary>
-	public class LinkShape : ShapeElement
-	{
-		public LinkShape(Partition partition, params PropertyAssignment[] propertyAssignments)
-			: base(partition, propertyAssignments)
-		{
-		}
-
-		/// <summary>Sets the ends drawn at the source and the target: accepted and not kept.</summary>
-		protected void SetDecorators(LinkDecorator fromDecorator, SizeD fromDecoratorSize, LinkDecorator toDecorator, SizeD toDecoratorSize, bool setDecoratorsOnBoth)
-		{
-		}
-	}
-
 	/// <summary>A connector between two node shapes.</summary>
-	public class BinaryLinkShape : LinkShape
+	public class BinaryLinkShape : ShapeElement
 	{
 		public static readonly Guid DomainClassId = new Guid("883999ea-ca92-4554-8128-6c85fbafe173");
 		private NodeShape fromShape;
@@ -357,6 +321,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>Ids of the shapes named in a diagram file, until the diagram's shapes are all read.</summary>
 		internal Guid PendingFromShapeId;
 		internal Guid PendingToShapeId;
+
+		/// <summary>Sets the ends drawn at the source and the target: accepted and not kept.</summary>
+		protected void SetDecorators(LinkDecorator fromDecorator, SizeD fromDecoratorSize, LinkDecorator toDecorator, SizeD toDecoratorSize, bool setDecoratorsOnBoth)
+		{
+		}
 	}
 
 	/// <summary>
@@ -380,10 +349,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>Finds what is at a point: shapes have no bounds here, so it is the diagram itself.</summary>
 		public bool DoHitTest(PointD point, DiagramHitTestInfo hitTestInfo)
 		{
-			if (hitTestInfo == null)
-			{
-				throw new ArgumentNullException("hitTestInfo");
-			}
 			hitTestInfo.HitDiagramItem = new DiagramItem(this);
 			return true;
 		}
@@ -402,15 +367,13 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		ViewFixup
 	}
 
-	/// <summary>What a hit test found.</summary>
+	/// <summary>What a hit test in a view found.</summary>
 	public class DiagramHitTestInfo
 	{
 		public DiagramHitTestInfo(DiagramClientView view)
 		{
-			View = view;
 		}
 
-		public DiagramClientView View { get; private set; }
 		public DiagramItem HitDiagramItem { get; internal set; }
 	}
 

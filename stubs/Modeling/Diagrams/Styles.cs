@@ -1,7 +1,7 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): style sets,
 // pens, link ends, geometries, sizes and points, written from the calls of 001_Dsl. Nothing is
-// painted, so style overrides, link ends and geometries are accepted and not kept; sizes and points
-// keep their values.
+// painted or laid out, so style overrides, link ends, geometries, sizes and points are accepted and
+// not kept.
 using System.Drawing.Drawing2D;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -17,18 +17,15 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>Names a resource of a style set.</summary>
 	public class StyleSetResourceId
 	{
-		internal StyleSetResourceId(string name)
+		internal StyleSetResourceId()
 		{
-			Name = name;
 		}
-
-		public string Name { get; private set; }
 	}
 
 	/// <summary>The pens of diagrams.</summary>
 	public static class DiagramPens
 	{
-		public static readonly StyleSetResourceId ConnectionLine = new StyleSetResourceId("ConnectionLine");
+		public static readonly StyleSetResourceId ConnectionLine = new StyleSetResourceId();
 	}
 
 	/// <summary>Settings of a pen.</summary>
@@ -52,7 +49,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>The outlines shapes can have.</summary>
 	public static class ShapeGeometries
 	{
-		public static readonly ShapeGeometry Rectangle = new ShapeGeometry();
 		public static readonly ShapeGeometry Ellipse = new ShapeGeometry();
 	}
 
@@ -60,29 +56,13 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public struct SizeD
 	{
 		public SizeD(double width, double height)
-			: this()
 		{
-			Width = width;
-			Height = height;
 		}
-
-		public double Width { get; private set; }
-		public double Height { get; private set; }
 	}
 
 	/// <summary>A point in inches.</summary>
 	public struct PointD
 	{
 		public static readonly PointD Empty = new PointD();
-
-		public PointD(double x, double y)
-			: this()
-		{
-			X = x;
-			Y = y;
-		}
-
-		public double X { get; private set; }
-		public double Y { get; private set; }
 	}
 }
