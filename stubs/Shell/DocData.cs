@@ -1,22 +1,25 @@
 // Stand-in for the document data of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell: DocData,
-// ModelingDocData, ModelingDocStore, DocumentSavedEventArgs), which no registry serves. The host loads, saves and
-// closes a document through the real IVsPersistDocData interface, as Visual Studio does; the members of it that no
-// host here calls (dirty state, untitled documents, renames, reloads, the running document table's registration)
-// aren't implemented, and no host here has a file change service or puts a document in a project. The error list
-// items stay on the document data, where the host reads them. Written from the calls of 002_ViewModelDiagramDslPackage.
+// ModelingDocData, ModelingDocStore, DocumentSavedEventArgs), which no registry serves. The host loads and saves
+// a document through the real IVsPersistDocData interface, as Visual Studio does; the error list items stay on
+// the document data, where the host reads them. Written from the calls of 002_ViewModelDiagramDslPackage.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
-	/// <summary>A document open in the host: its file. The host loads and saves it through IVsPersistDocData.</summary>
-	public abstract class DocData : IVsPersistDocData
+	/// <summary>
+	/// A document open in the host: its file, its place in a project and the running document table, and whether it
+	/// has changes. The host loads and saves it through IVsPersistDocData.
+	/// </summary>
+	public abstract class DocData : IVsPersistDocData, IDisposable
 	{
 		private readonly IServiceProvider serviceProvider;
 		private readonly Guid editorFactoryId;
+		private bool isDirty;
 
 		protected DocData(IServiceProvider serviceProvider, Guid editorFactoryId)
 		{
@@ -29,16 +32,11 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			get { return serviceProvider; }
 		}
 
-		public string FileName { get; private set; }
+		public string FileName { get; internal set; }
 		internal Guid EditorFactoryId { get { return editorFactoryId; } }
-
-		/// <summary>The document's cookie in the running document table: none, as no host here registers documents.</summary>
-		public uint Cookie { get { return 0; } }
-
-		/// <summary>The project that holds the document: none, as no host here registers documents.</summary>
-		public IVsHierarchy Hierarchy { get { return null; } }
-
-		public uint ItemId { get { return 0; } }
+		public uint Cookie { get; internal set; }
+		public IVsHierarchy Hierarchy { get; private set; }
+		public uint ItemId { get; private set; }
 
 		/// <summary>The name of the file format, for the host's file dialogs.</summary>
 		protected virtual string FormatList
@@ -49,9 +47,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		protected abstract void Load(string fileName, bool isReload);
 		protected abstract void Save(string fileName);
 
-		/// <summary>Marks the document as changed (1) or not (0): nothing here asks whether it is.</summary>
+		/// <summary>Marks the document as changed (1) or not (0).</summary>
 		public int SetDocDataDirty(int dirty)
 		{
+			isDirty = dirty != 0;
 			return VSConstants.S_OK;
 		}
 
@@ -60,16 +59,27 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 		}
 
-		/// <summary>Visual Studio's file change service ignores the file while the document writes it; no host here has one.</summary>
+		/// <summary>Asks the host (SVsFileChangeEx) to ignore changes to the file while the document writes it.</summary>
 		protected void SuspendFileChangeNotification(string fileName)
 		{
+			IgnoreFile(fileName, true);
 		}
 
 		protected void ResumeFileChangeNotification(string fileName)
 		{
+			IgnoreFile(fileName, false);
 		}
 
-		internal virtual void OnLoading()
+		private void IgnoreFile(string fileName, bool ignore)
+		{
+			IVsFileChangeEx fileChange = serviceProvider != null ? serviceProvider.GetService(typeof(SVsFileChangeEx)) as IVsFileChangeEx : null;
+			if (fileChange != null)
+			{
+				ErrorHandler.ThrowOnFailure(fileChange.IgnoreFile(0, fileName, ignore ? 1 : 0));
+			}
+		}
+
+		internal virtual void OnLoading(bool isReload)
 		{
 		}
 
@@ -77,7 +87,6 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 		}
 
-		/// <summary>Called after a reload; no host here reloads a document.</summary>
 		protected virtual void OnDocumentReloaded(EventArgs e)
 		{
 		}
@@ -90,6 +99,11 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		{
 		}
 
+		public void Dispose()
+		{
+			Dispose(true);
+		}
+
 		#region IVsPersistDocData
 		int IVsPersistDocData.GetGuidEditorType(out Guid pClassID)
 		{
@@ -99,60 +113,75 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		int IVsPersistDocData.IsDocDataDirty(out int pfDirty)
 		{
-			pfDirty = 0;
-			return VSConstants.E_NOTIMPL;
+			pfDirty = isDirty ? 1 : 0;
+			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.SetUntitledDocPath(string pszDocDataPath)
 		{
-			return VSConstants.E_NOTIMPL;
+			FileName = pszDocDataPath;
+			return VSConstants.S_OK;
 		}
 
 		/// <summary>Loads the file; a load that fails throws, with the document's error list items kept.</summary>
 		int IVsPersistDocData.LoadDocData(string pszMkDocument)
 		{
 			FileName = pszMkDocument;
-			OnLoading();
+			OnLoading(false);
 			Load(pszMkDocument, false);
 			OnDocumentLoaded(EventArgs.Empty);
 			return VSConstants.S_OK;
 		}
 
-		/// <summary>Saves to the document's file (there are no file dialogs here to save it under another name).</summary>
+		/// <summary>Saves to the document's file; without file dialogs here, only Save and SilentSave are done.</summary>
 		int IVsPersistDocData.SaveDocData(VSSAVEFLAGS dwSave, out string pbstrMkDocumentNew, out int pfSaveCanceled)
 		{
 			pbstrMkDocumentNew = FileName;
 			pfSaveCanceled = 0;
+			if (dwSave != VSSAVEFLAGS.VSSAVE_Save && dwSave != VSSAVEFLAGS.VSSAVE_SilentSave)
+			{
+				return VSConstants.E_NOTIMPL;
+			}
 			Save(FileName);
+			SetDocDataDirty(0);
 			OnDocumentSaved(new DocumentSavedEventArgs(FileName, FileName));
 			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.Close()
 		{
-			Dispose(true);
+			Dispose();
 			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.OnRegisterDocData(uint docCookie, IVsHierarchy pHierNew, uint itemidNew)
 		{
-			return VSConstants.E_NOTIMPL;
+			Cookie = docCookie;
+			Hierarchy = pHierNew;
+			ItemId = itemidNew;
+			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.RenameDocData(uint grfAttribs, IVsHierarchy pHierNew, uint itemidNew, string pszMkDocumentNew)
 		{
-			return VSConstants.E_NOTIMPL;
+			Hierarchy = pHierNew;
+			ItemId = itemidNew;
+			FileName = pszMkDocumentNew;
+			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.IsDocDataReloadable(out int pfReloadable)
 		{
-			pfReloadable = 0;
-			return VSConstants.E_NOTIMPL;
+			pfReloadable = 1;
+			return VSConstants.S_OK;
 		}
 
 		int IVsPersistDocData.ReloadDocData(uint grfFlags)
 		{
-			return VSConstants.E_NOTIMPL;
+			OnLoading(true);
+			Load(FileName, true);
+			OnDocumentReloaded(EventArgs.Empty);
+			return VSConstants.S_OK;
 		}
 		#endregion
 	}
@@ -164,6 +193,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	public abstract class ModelingDocData : DocData
 	{
 		private readonly List<ErrorListItem> errorListItems = new List<ErrorListItem>();
+		private readonly List<ErrorListItem> pendingErrorListItems = new List<ErrorListItem>();
+		private int errorListSuspended;
 		internal readonly List<ModelingDocView> DocViews = new List<ModelingDocView>();
 
 		protected ModelingDocData(IServiceProvider serviceProvider, Guid editorFactoryId)
@@ -175,13 +206,13 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		public Store Store
 		{
-			get { return ModelingDocStore.Store; }
+			get { return ModelingDocStore != null ? ModelingDocStore.Store : null; }
 		}
 
 		/// <summary>The encoding the document is saved in: the one it was read in, else UTF-8.</summary>
 		public Encoding Encoding
 		{
-			get { return ModelingDocStore.Encoding ?? Encoding.UTF8; }
+			get { return ModelingDocStore != null && ModelingDocStore.Encoding != null ? ModelingDocStore.Encoding : Encoding.UTF8; }
 		}
 
 		public ModelElement RootElement { get; private set; }
@@ -201,10 +232,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			return store;
 		}
 
-		/// <summary>Gives the document a new store (CreateStore); nothing here shares a store between documents.</summary>
+		/// <summary>Gives the document its store, the one shared or else a new one (CreateStore).</summary>
 		public virtual void Initialize(Store sharedStore)
 		{
-			ModelingDocStore = new ModelingDocStore(CreateStore());
+			ModelingDocStore = new ModelingDocStore(sharedStore ?? CreateStore());
 		}
 
 		/// <summary>The model as text.</summary>
@@ -213,13 +244,13 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			get { return string.Empty; }
 		}
 
-		/// <summary>Saves the subordinate document (the diagram file) that goes with this one; none is locked here.</summary>
-		protected virtual void SaveSubordinateFile(DocData subordinateDocument, string fileName)
+		/// <summary>Saves the subordinate document (the diagram file) that goes with this one.</summary>
+		protected internal virtual void SaveSubordinateFile(DocData subordinateDocument, string fileName)
 		{
 		}
 
 		#region Error list
-		/// <summary>The document's error list items.</summary>
+		/// <summary>The document's error list items, as last refreshed.</summary>
 		public IList<ErrorListItem> ErrorListItems
 		{
 			get { return errorListItems.AsReadOnly(); }
@@ -227,30 +258,58 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		protected void AddErrorListItem(ErrorListItem item)
 		{
-			errorListItems.Add(item);
+			pendingErrorListItems.Add(item);
+			if (errorListSuspended == 0)
+			{
+				RefreshErrorList();
+			}
 		}
 
-		/// <summary>Visual Studio refreshes its Error List once; here the host reads the items after a load or save.</summary>
 		protected void SuspendErrorListRefresh()
 		{
+			errorListSuspended++;
 		}
 
 		protected void ResumeErrorListRefresh()
 		{
+			if (errorListSuspended > 0 && --errorListSuspended == 0)
+			{
+				RefreshErrorList();
+			}
+		}
+
+		private void RefreshErrorList()
+		{
+			errorListItems.AddRange(pendingErrorListItems);
+			pendingErrorListItems.Clear();
 		}
 		#endregion
 
-		/// <summary>Before the load: the document's store.</summary>
-		internal override void OnLoading()
+		/// <summary>Before a load: a store if there is none yet (a new one for a reload), and an empty error list.</summary>
+		internal override void OnLoading(bool isReload)
 		{
-			Initialize(null);
+			if (Store == null || isReload)
+			{
+				Initialize(null);
+			}
+			errorListItems.Clear();
+			pendingErrorListItems.Clear();
 		}
 
 		/// <summary>The document has loaded: its views load.</summary>
 		protected override void OnDocumentLoaded(EventArgs e)
 		{
 			base.OnDocumentLoaded(e);
-			foreach (ModelingDocView view in DocViews)
+			foreach (ModelingDocView view in DocViews.ToList())
+			{
+				view.OnDocumentLoaded();
+			}
+		}
+
+		protected override void OnDocumentReloaded(EventArgs e)
+		{
+			base.OnDocumentReloaded(e);
+			foreach (ModelingDocView view in DocViews.ToList())
 			{
 				view.OnDocumentLoaded();
 			}

@@ -1,8 +1,9 @@
 // Stand-in for ModelingPackage of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell), which no
-// registry serves: the package base of a DSL, with its tool windows, its static toolbox items and the monitor of the
+// registry serves: the package base of a DSL, with its tool windows, its toolbox items and the monitor of the
 // current document. Written from the calls of 002_ViewModelDiagramDslPackage.
 using System;
 using System.Collections.Generic;
+using System.Drawing.Design;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -14,8 +15,8 @@ using Microsoft.VisualStudio.Shell.Interop;
 namespace Microsoft.VisualStudio.Modeling.Shell
 {
 	/// <summary>
-	/// The package of a DSL: it creates the tool windows added to it and gives the host the data of its static
-	/// toolbox items (IVsToolboxItemProvider).
+	/// The package of a DSL: it creates the tool windows added to it, puts its toolbox items in the host's toolbox
+	/// service and gives the host the data of its static toolbox items (IVsToolboxItemProvider).
 	/// </summary>
 	public abstract class ModelingPackage : Package, IVsToolboxItemProvider
 	{
@@ -39,12 +40,17 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			return window;
 		}
 
-		/// <summary>
-		/// Visual Studio's toolbox service (IToolboxService) takes the items of CreateToolboxItems here; no host here
-		/// has one: the hosts read the static toolbox items (GetItemContent).
-		/// </summary>
+		/// <summary>Adds the items of CreateToolboxItems to the host's toolbox service, if it has one.</summary>
 		protected void SetupDynamicToolbox()
 		{
+			IToolboxService toolbox = GetService(typeof(IToolboxService)) as IToolboxService;
+			foreach (ModelingToolboxItem item in CreateToolboxItems())
+			{
+				if (toolbox != null)
+				{
+					toolbox.AddToolboxItem(item);
+				}
+			}
 		}
 
 		/// <summary>The toolbox items that the package adds to a toolbox service.</summary>

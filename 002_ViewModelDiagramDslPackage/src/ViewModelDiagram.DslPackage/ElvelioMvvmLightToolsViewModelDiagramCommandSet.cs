@@ -9,7 +9,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	using Microsoft.VisualStudio.Shell;
 	using Microsoft.VisualStudio.Shell.Interop;
 	using Microsoft.VisualStudio.Modeling.Design;
-	using Microsoft.VisualStudio.Modeling.ExtensionEnablement;
 
 	/// <summary>
 	/// Command Set for ViewModelDiagram designer

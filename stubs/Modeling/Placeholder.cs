@@ -1,1 +1,0 @@
-namespace Microsoft.VisualStudio.Modeling { public class Placeholder {} namespace Design { class P{} } namespace Validation { class P{} } namespace Diagrams { class P{} } namespace ExtensionEnablement { class P{} } namespace Shell { class P{} } }
