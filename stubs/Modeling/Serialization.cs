@@ -193,7 +193,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 	public enum SerializationMessageKind
 	{
-		Info,
 		Warning,
 		Error
 	}
