@@ -69,19 +69,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public DomainClassInfo GetDomainClass(Guid domainClassId)
 		{
-			DomainClassInfo info = FindDomainClass(domainClassId);
-			if (info == null)
-			{
-				throw new ArgumentException("Unknown domain class " + domainClassId, "domainClassId");
-			}
-			return info;
-		}
-
-		public DomainClassInfo FindDomainClass(Guid domainClassId)
-		{
-			DomainClassInfo info;
-			classes.TryGetValue(domainClassId, out info);
-			return info;
+			return Get(classes, domainClassId, "domain class");
 		}
 
 		public DomainRelationshipInfo GetDomainRelationship(Guid domainRelationshipId)
@@ -91,35 +79,28 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public DomainRoleInfo GetDomainRole(Guid domainRoleId)
 		{
-			DomainRoleInfo info = FindDomainRole(domainRoleId);
-			if (info == null)
-			{
-				throw new ArgumentException("Unknown domain role " + domainRoleId, "domainRoleId");
-			}
-			return info;
-		}
-
-		public DomainRoleInfo FindDomainRole(Guid domainRoleId)
-		{
-			DomainRoleInfo info;
-			roles.TryGetValue(domainRoleId, out info);
-			return info;
+			return Get(roles, domainRoleId, "domain role");
 		}
 
 		public DomainPropertyInfo GetDomainProperty(Guid domainPropertyId)
 		{
-			DomainPropertyInfo info = FindDomainProperty(domainPropertyId);
-			if (info == null)
-			{
-				throw new ArgumentException("Unknown domain property " + domainPropertyId, "domainPropertyId");
-			}
-			return info;
+			return Get(properties, domainPropertyId, "domain property");
 		}
 
 		public DomainPropertyInfo FindDomainProperty(Guid domainPropertyId)
 		{
 			DomainPropertyInfo info;
 			properties.TryGetValue(domainPropertyId, out info);
+			return info;
+		}
+
+		private static T Get<T>(Dictionary<Guid, T> infos, Guid id, string kind)
+		{
+			T info;
+			if (!infos.TryGetValue(id, out info))
+			{
+				throw new ArgumentException("Unknown " + kind + " " + id, "id");
+			}
 			return info;
 		}
 

@@ -141,18 +141,19 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			if (modelPartition == null)
 				throw new global::System.ArgumentNullException("modelPartition");
 			global::Microsoft.VisualStudio.Modeling.Store store = modelPartition.Store;
+			global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory = this.GetDirectory(store);
 			Model model = null;
 			using (global::Microsoft.VisualStudio.Modeling.Transaction transaction = store.TransactionManager.BeginTransaction("Load model", true))
 			{
-				model = this.ReadRootElement(serializationResult, modelPartition, modelFileName, Model.DomainClassId) as Model;
+				model = this.ReadRootElement(serializationResult, directory, modelPartition, modelFileName, Model.DomainClassId) as Model;
 				ViewModelDiagramDiagram diagram = null;
 				if (!serializationResult.Failed && diagramPartition != null && global::System.IO.File.Exists(diagramFileName))
 				{
-					diagram = this.ReadRootElement(serializationResult, diagramPartition, diagramFileName, ViewModelDiagramDiagram.DomainClassId) as ViewModelDiagramDiagram;
+					diagram = this.ReadRootElement(serializationResult, directory, diagramPartition, diagramFileName, ViewModelDiagramDiagram.DomainClassId) as ViewModelDiagramDiagram;
 				}
 				if (!serializationResult.Failed)
 				{
-					this.ResolveMonikers(new global::Microsoft.VisualStudio.Modeling.SerializationContext(this.GetDirectory(store), modelFileName, serializationResult), store);
+					this.ResolveMonikers(new global::Microsoft.VisualStudio.Modeling.SerializationContext(directory, modelFileName, serializationResult), store);
 				}
 				if (!serializationResult.Failed && diagram != null)
 				{
@@ -178,9 +179,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Reads the root element of a file with the serializer of the given domain class.
 		/// </summary>
-		private global::Microsoft.VisualStudio.Modeling.ModelElement ReadRootElement(global::Microsoft.VisualStudio.Modeling.SerializationResult serializationResult, global::Microsoft.VisualStudio.Modeling.Partition partition, string fileName, global::System.Guid rootDomainClassId)
+		private global::Microsoft.VisualStudio.Modeling.ModelElement ReadRootElement(global::Microsoft.VisualStudio.Modeling.SerializationResult serializationResult, global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, global::Microsoft.VisualStudio.Modeling.Partition partition, string fileName, global::System.Guid rootDomainClassId)
 		{
-			global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory = this.GetDirectory(partition.Store);
 			global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext = new global::Microsoft.VisualStudio.Modeling.SerializationContext(directory, fileName, serializationResult);
 			global::Microsoft.VisualStudio.Modeling.ModelElement rootElement = null;
 			try
