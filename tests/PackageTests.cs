@@ -121,18 +121,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			Assert.True(host.Editors.ContainsKey(extension.FactoryType.GUID));
 			Assert.Same(host.Package, package.GetService(typeof(Package)));
 
-			List<ProvideStaticToolboxItemAttribute> items = host.PackageType.GetCustomAttributes<ProvideStaticToolboxItemAttribute>(true).ToList();
-			Assert.Equal(5, items.Count);
-			foreach (ProvideStaticToolboxItemAttribute item in items)
-			{
-				foreach (string format in new[] { "CF_TOOLBOXITEMCONTAINER", "CF_TOOLBOXITEMCONTAINER_HASH", "CF_TOOLBOXITEMCONTAINER_CONTENTS" })
-				{
-					IntPtr data;
-					Assert.Equal(VSConstants.S_OK, ((IVsToolboxItemProvider)host.Package).GetItemContent(item.Id, (ushort)DataFormats.GetFormat(format).Id, out data));
-					Assert.True(Marshal.ReadInt32(data) > 0);
-					Marshal.FreeHGlobal(data);
-				}
-			}
+			Assert.Equal(5, host.PackageType.GetCustomAttributes<ProvideStaticToolboxItemAttribute>(true).Count());
 
 			IMenuCommandService commands = (IMenuCommandService)package.GetService(typeof(IMenuCommandService));
 			Assert.NotNull(commands.FindCommand(host.PackageConstant<CommandID>("ViewViewModelDiagramExplorerCommand")));

@@ -1,10 +1,15 @@
-using System.ComponentModel.Design;
+using System;
 using System.Drawing.Design;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
+using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 using static Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests.DiagramTests;
 
@@ -13,13 +18,24 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 	/// <summary>J6: the toolbox items dropped on a diagram, and its connect tools.</summary>
 	public class ToolboxTests
 	{
-		private static readonly ViewModelDiagramToolboxHelper Helper = new ViewModelDiagramToolboxHelper(new ServiceContainer());
+		private static readonly PackageHost Host = new PackageHost();
 
-		/// <summary>The item in the toolbox data that the package gives for the item id (as the attributes name its format).</summary>
+		/// <summary>
+		/// The item that Visual Studio reads back from the toolbox data the package gives for the item id, in the format
+		/// the attributes name (a block of the data's length and bytes).
+		/// </summary>
 		private static ModelingToolboxItem Item(string name)
 		{
-			object data = Helper.GetToolboxItemData("Elvelio.MvvmLight.Tools.ViewModelDiagram." + name + "ToolboxItem", DataFormats.GetFormat("CF_TOOLBOXITEMCONTAINER"));
-			return (ModelingToolboxItem)((ToolboxItemContainer)data).GetToolboxItem(null);
+			string id = "Elvelio.MvvmLight.Tools.ViewModelDiagram." + name + "ToolboxItem";
+			IntPtr data;
+			ErrorHandler.ThrowOnFailure(((IVsToolboxItemProvider)Host.Package).GetItemContent(id, (ushort)DataFormats.GetFormat("CF_TOOLBOXITEMCONTAINER").Id, out data));
+			byte[] bytes = new byte[Marshal.ReadInt32(data)];
+			Marshal.Copy(data + sizeof(int), bytes, 0, bytes.Length);
+			Marshal.FreeHGlobal(data);
+			ToolboxItemContainer container = (ToolboxItemContainer)new BinaryFormatter().Deserialize(new MemoryStream(bytes));
+			ModelingToolboxItem item = (ModelingToolboxItem)container.GetToolboxItem(null);
+			Assert.Equal(id, item.Id);
+			return item;
 		}
 
 		/// <summary>Drops the item on the diagram: its prototype is merged into the diagram's model.</summary>

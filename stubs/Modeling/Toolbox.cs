@@ -40,6 +40,20 @@ namespace Microsoft.VisualStudio.Modeling.Design
 			info.AddValue("Id", Id);
 			info.AddValue("Prototype", Prototype);
 		}
+
+		/// <summary>Reads the item back from what Serialize wrote.</summary>
+		protected ModelingToolboxItem(SerializationInfo info, StreamingContext context)
+		{
+			Deserialize(info, context);
+		}
+
+		/// <summary>Reads the item's id and prototype with what the toolbox item reads.</summary>
+		protected override void Deserialize(SerializationInfo info, StreamingContext context)
+		{
+			base.Deserialize(info, context);
+			Id = info.GetString("Id");
+			Prototype = (ElementGroupPrototype)info.GetValue("Prototype", typeof(ElementGroupPrototype));
+		}
 	}
 }
 
