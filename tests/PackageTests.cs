@@ -12,8 +12,8 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Shell;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
+using ViewModelDiagram.Host;
 using Xunit;
-using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
 namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 {
@@ -21,16 +21,18 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 	/// Visual Studio's part, as the host example plays it: the package created and sited, files opened through the
 	/// editor factory registered for their extension, loaded and saved through the document data.
 	/// </summary>
-	internal sealed class PackageHost : IOleServiceProvider, IVsRegisterEditors
+	internal sealed class PackageHost
 	{
-		public readonly Dictionary<Guid, IVsEditorFactory> Editors = new Dictionary<Guid, IVsEditorFactory>();
+		public readonly Dictionary<Guid, IVsEditorFactory> Editors;
 
 		public PackageHost()
 		{
 			PackageType = Assembly.Load("Elvelio.MvvmLight.Tools.ViewModelDiagram.DslPackage").GetTypes()
 				.Single(t => !t.IsAbstract && t.IsDefined(typeof(PackageRegistrationAttribute), true));
 			Package = (IVsPackage)Activator.CreateInstance(PackageType);
-			ErrorHandler.ThrowOnFailure(Package.SetSite(this));
+			Program.HostServices services = new Program.HostServices();
+			Editors = services.Editors;
+			ErrorHandler.ThrowOnFailure(Package.SetSite(services));
 		}
 
 		public Type PackageType { get; private set; }
@@ -72,29 +74,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			string fileName;
 			int canceled;
 			ErrorHandler.ThrowOnFailure(((IVsPersistDocData)docData).SaveDocData(VSSAVEFLAGS.VSSAVE_Save, out fileName, out canceled));
-		}
-
-		public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
-		{
-			ppvObject = IntPtr.Zero;
-			if (guidService != typeof(SVsRegisterEditors).GUID)
-			{
-				return VSConstants.E_NOINTERFACE;
-			}
-			ppvObject = Marshal.GetIUnknownForObject(this);
-			return VSConstants.S_OK;
-		}
-
-		public int RegisterEditor(ref Guid rguidEditor, IVsEditorFactory pVEF, out uint pdwCookie)
-		{
-			Editors[rguidEditor] = pVEF;
-			pdwCookie = (uint)Editors.Count;
-			return VSConstants.S_OK;
-		}
-
-		public int UnregisterEditor(uint dwCookie)
-		{
-			return VSConstants.S_OK;
 		}
 	}
 

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using Elvelio.MvvmLight.Tools.ViewModelDiagram;
@@ -26,6 +27,8 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextTemplating.VSHost;
 using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
+
+[assembly: InternalsVisibleTo("ViewModelDiagram.Tests")]
 
 namespace ViewModelDiagram.Host
 {
@@ -252,7 +255,7 @@ namespace ViewModelDiagram.Host
 		/// The host's services, as the package asks for them through the OLE service provider: here only the
 		/// registration of editor factories (SVsRegisterEditors).
 		/// </summary>
-		private sealed class HostServices : IOleServiceProvider, IVsRegisterEditors
+		internal sealed class HostServices : IOleServiceProvider, IVsRegisterEditors
 		{
 			public readonly Dictionary<Guid, IVsEditorFactory> Editors = new Dictionary<Guid, IVsEditorFactory>();
 			private readonly List<Guid> cookies = new List<Guid>();
