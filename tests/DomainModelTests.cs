@@ -57,6 +57,15 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 				Assert.Empty(store.ElementDirectory.FindElements<Aggregate>());
 				Assert.Empty(detail.SourceViewModel);
 				Assert.Null(model.Frameworks.ViewModel);
+
+				Framework framework = model.Frameworks;
+				using (Transaction deleteModel = store.TransactionManager.BeginTransaction("Delete model"))
+				{
+					model.Delete();
+					deleteModel.Commit();
+				}
+				Assert.True(framework.IsDeleted);
+				Assert.True(detail.IsDeleted);
 			}
 		}
 

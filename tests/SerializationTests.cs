@@ -96,7 +96,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram.Tests
 			ViewModelDiagramSerializationHelper.Instance.SaveModel(saved, model, path, null, false);
 
 			Assert.False(saved.Failed);
-			Assert.Contains("dslVersion=\"1.1.3.0\"", File.ReadAllText(path));
+			Assert.Contains("dslVersion=\"1.1.4.0\"", File.ReadAllText(path));
 			Assert.Equal(File.ReadAllText(path), ViewModelDiagramSerializationHelper.Instance.GetSerializedModelString(model, null));
 			Load(path, out SerializationResult reloaded, out Store other);
 			Assert.False(reloaded.Failed);

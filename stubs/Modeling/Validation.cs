@@ -33,7 +33,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	}
 
 	/// <summary>Whether the validation methods of a class run.</summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
 	public sealed class ValidationStateAttribute : Attribute
 	{
 		public ValidationStateAttribute(ValidationState state)

@@ -17,7 +17,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 	/// </summary>
 	[ValidationState(ValidationState.Enabled)]
 	[DomainModelOwner(typeof(ViewModelDiagramDomainModel))]
-	[ValidationState(ValidationState.Enabled)]
 	[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Model.Description", typeof(ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 	[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Model.DisplayName", typeof(ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 	[System.ComponentModel.Design.HelpKeyword("Model")]

@@ -58,7 +58,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				valueVersion != version1_1_3_0 &&
 				valueVersion != version1_1_4_0 )
 				{
-					ViewModelDiagramSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, version1_1_3_0, valueVersion);
+					ViewModelDiagramSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, version1_1_4_0, valueVersion);
 				}
 				}
 				catch(global::System.ArgumentException)

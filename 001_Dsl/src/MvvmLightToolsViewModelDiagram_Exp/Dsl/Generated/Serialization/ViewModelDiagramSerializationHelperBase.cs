@@ -10,7 +10,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Version written on the root elements of model and diagram files.
 		/// </summary>
-		public static readonly global::System.Version CurrentVersion = new global::System.Version("1.1.3.0");
+		public static readonly global::System.Version CurrentVersion = new global::System.Version("1.1.4.0");
 
 		#region Attribute and extension support
 
