@@ -1,6 +1,6 @@
 // Stand-in for the Modeling SDK's domain metadata (Microsoft.VisualStudio.Modeling and .Design):
 // DomainDataDirectory and the class, relationship, role and property infos, read from the attributes,
-// ids and property handlers that the domain classes of 001_Dsl declare; the attributes themselves.
+// ids and property handlers that the domain classes of Dsl declare; the attributes themselves.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

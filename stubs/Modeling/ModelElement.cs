@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's elements and links (Microsoft.VisualStudio.Modeling): ModelElement,
-// ElementLink, property and role assignments and role collections. Written from the calls of 001 and 002.
+// ElementLink, property and role assignments and role collections. Written from the calls of Dsl and DslPackage.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Stand-in for the Modeling SDK's XML serialization framework (Microsoft.VisualStudio.Modeling):
 // serializer directory and behaviors, the base class and relationship serializers that the generated
-// serializers of 001_Dsl derive from, the serialization context, result and messages, and monikers
-// with their resolver. Written from the calls that 001_Dsl makes.
+// serializers of Dsl derive from, the serialization context, result and messages, and monikers
+// with their resolver. Written from the calls that Dsl makes.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for the Modeling SDK's store (Microsoft.VisualStudio.Modeling): Store, Partition,
 // ElementDirectory, ElementFactory and the DomainModel base class. Written from the calls that
-// 001_Dsl and 002_ViewModelDiagramDslPackage make; the Modeling SDK is not served by any registry.
+// Dsl and DslPackage make; the Modeling SDK is not served by any registry.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-ins for the toolbox pieces the toolbox helper of 001_Dsl uses: the Modeling SDK's
+// Stand-ins for the toolbox pieces the toolbox helper of Dsl uses: the Modeling SDK's
 // ModelingToolboxItem (Microsoft.VisualStudio.Modeling.Design), and System.Drawing.Design's
 // ToolboxItemContainer, whose members Mono 6.8 leaves unimplemented (its constructor throws
 // NotImplementedException); projects that use this one don't reference System.Drawing.Design.dll.

@@ -1,7 +1,7 @@
 // Stand-in for the command sets of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell: CommandSet,
 // ClipboardCommandSet, DynamicStatusMenuCommand, CommandContextBoundMenuCommand), which no registry serves. Command
 // sets put their commands in the package's menu command service; the host asks a command's status (OleStatus) and
-// invokes it (IMenuCommandService.GlobalInvoke). Written from the calls of 002_ViewModelDiagramDslPackage.
+// invokes it (IMenuCommandService.GlobalInvoke). Written from the calls of DslPackage.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;

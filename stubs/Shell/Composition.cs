@@ -2,7 +2,7 @@
 // ModelingCompositionContainer, StandardSerializerLocator, StandardExtensionLocator, ModelingSchemaResolver), which
 // no registry serves. Visual Studio composes the parts of its installed extensions; here the catalog holds the
 // loaded assemblies that build on the Modeling SDK, so a DSL's exported domain model serializer is found.
-// Written from the calls of 002_ViewModelDiagramDslPackage.
+// Written from the calls of DslPackage.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

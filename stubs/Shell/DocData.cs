@@ -1,7 +1,7 @@
 // Stand-in for the document data of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell: DocData,
 // ModelingDocData, ModelingDocStore, DocumentSavedEventArgs), which no registry serves. The host loads and saves
 // a document through the real IVsPersistDocData interface, as Visual Studio does; the error list items stay on
-// the document data, where the host reads them. Written from the calls of 002_ViewModelDiagramDslPackage.
+// the document data, where the host reads them. Written from the calls of DslPackage.
 using System;
 using System.Collections.Generic;
 using System.Linq;

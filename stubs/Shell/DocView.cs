@@ -1,7 +1,7 @@
 // Stand-in for the document views of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell: ModelingDocView,
 // SingleDiagramDocView), which no registry serves. A view loads when its document data has loaded and then becomes
 // the current view of the package's selection monitor; its selection is set through ISelectionService. Nothing is
-// painted: the view holds the diagram it shows. Written from the calls of 002_ViewModelDiagramDslPackage.
+// painted: the view holds the diagram it shows. Written from the calls of DslPackage.
 using System;
 using System.Collections;
 using System.ComponentModel.Design;

@@ -1,6 +1,6 @@
 // Stand-in for the error list items of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell), which no
 // registry serves. Visual Studio shows them in its Error List; here the document data keeps them for the host.
-// Written from the calls of 002_ViewModelDiagramDslPackage.
+// Written from the calls of DslPackage.
 using System;
 using Microsoft.VisualStudio.Shell;
 

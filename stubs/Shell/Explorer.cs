@@ -2,7 +2,7 @@
 // ModelExplorerToolWindow, ModelExplorerTreeContainer, IElementVisitor, ExplorerElementVisitor), which no registry
 // serves. The explorer is a WinForms TreeView of the current document's model: the root elements that
 // FindRootElements gives and, below each element, the elements it embeds, each visited by the element visitor.
-// Written from the calls of 002_ViewModelDiagramDslPackage.
+// Written from the calls of DslPackage.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Stand-in for ModelingEditorFactory of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell), which no
 // registry serves. The host opens a file through the real IVsEditorFactory interface: the factory makes the
 // document data and its view, which the host then loads through IVsPersistDocData.
-// Written from the calls of 002_ViewModelDiagramDslPackage.
+// Written from the calls of DslPackage.
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio.Shell.Interop;

@@ -1,6 +1,6 @@
 // Stand-in for ModelingPackage of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell), which no
 // registry serves: the package base of a DSL, with its tool windows, its toolbox items and the monitor of the
-// current document. Written from the calls of 002_ViewModelDiagramDslPackage.
+// current document. Written from the calls of DslPackage.
 using System;
 using System.Collections.Generic;
 using System.Drawing.Design;

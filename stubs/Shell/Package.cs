@@ -1,6 +1,6 @@
 // Stand-in for the package layer of Microsoft.VisualStudio.Shell (Package, ToolWindowPane, TaskPriority,
 // TaskErrorCategory). The served Microsoft.VisualStudio.Shell.15.0 can't run here: its Package.SetSite loads
-// PresentationFramework (WPF), which fails under Mono. Written from the calls of 002_ViewModelDiagramDslPackage;
+// PresentationFramework (WPF), which fails under Mono. Written from the calls of DslPackage;
 // what Visual Studio talks to is the real interop (IVsPackage, the OLE service provider, IVsRegisterEditors).
 using System;
 using System.ComponentModel.Design;

@@ -1,7 +1,7 @@
 // Stand-in for the subordinate documents of the Modeling SDK's shell (Microsoft.VisualStudio.Modeling.Shell:
 // SubordinateFileHelper, SubordinateDocumentLockHolder), which no registry serves: the diagram file nested under
 // the model file in a project is held in the host's running document table while the model is open, and saved
-// through the model's document data. Written from the calls of 002_ViewModelDiagramDslPackage.
+// through the model's document data. Written from the calls of DslPackage.
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio.Shell.Interop;

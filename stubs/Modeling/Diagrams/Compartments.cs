@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): compartment
-// descriptions and mappings, written from the calls of 001_Dsl. A description names a compartment
+// descriptions and mappings, written from the calls of Dsl. A description names a compartment
 // of a compartment shape; a mapping fills it: the items are what its getter returns for the shape's
 // subject, and each item's text is the value of the mapped domain property.
 using System;
@@ -52,7 +52,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>
 	/// Fills a compartment with the elements that the getter returns for the shape's subject, each
 	/// shown by the value of a domain property. The domain class and the last three arguments (null
-	/// in 001) are not used.
+	/// in Dsl) are not used.
 	/// </summary>
 	public class ElementListCompartmentMapping : CompartmentMapping
 	{

@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): the view's
-// mouse action, connect actions and connection types, written from the calls of 001_Dsl
+// mouse action, connect actions and connection types, written from the calls of Dsl
 // (ConnectActions.cs, ShapesAndConnectors.cs, Diagram.cs). There is no mouse: the view keeps the
 // toolbox item chosen for it (the toolbox service's selection) and the mouse action the diagram gives
 // it; no shape is ever pressed (MouseDownHitShape is null), no state has a cursor of its own (the
@@ -89,7 +89,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// </summary>
 	public class ConnectAction : MouseAction
 	{
-		/// <summary>An action on the diagram; the flag (true in 001) changes nothing here.</summary>
+		/// <summary>An action on the diagram; the flag (true in Dsl) changes nothing here.</summary>
 		public ConnectAction(Diagram diagram, bool flag)
 		{
 			Diagram = diagram;

@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): shape fields
-// and decorators, written from the calls of 001_Dsl. A text field shows the value of its shape's
+// and decorators, written from the calls of Dsl. A text field shows the value of its shape's
 // subject's domain property named like the field (its default text when there is none). A decorator
 // places a field on a shape or connector; one that needs a host shape (outside its shape) keeps the
 // text its host shows, taken when the host is configured or repositioned and when a rule calls
@@ -119,7 +119,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>
 		/// The shapes that show the element and have this decorator show its current text: their hosts
 		/// of it take the text. A decorator without a host reads the text when asked, so it has nothing
-		/// to do; the domain class (always the element's in 001) is not checked.
+		/// to do; the domain class (always the element's in Dsl) is not checked.
 		/// </summary>
 		public void UpdateDecoratorHostShapes(ModelElement modelElement, Guid domainClassId)
 		{

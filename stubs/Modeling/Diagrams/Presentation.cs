@@ -1,6 +1,6 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): presentation
 // elements and the links that tie them to what they show (PresentationViewsSubject) and to the shape
-// that holds them (ParentShapeContainsNestedChildShapes), written from the calls of 001_Dsl.
+// that holds them (ParentShapeContainsNestedChildShapes), written from the calls of Dsl.
 // Both links are domain relationships of the store, so deleting a subject deletes its shapes and
 // deleting a shape deletes the shapes nested in it, through PropagatesDelete on the roles.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): the XML
-// serializer bases of shapes, connectors and diagrams, written from the calls of 001_Dsl's shape,
+// serializer bases of shapes, connectors and diagrams, written from the calls of Dsl's shape,
 // connector and diagram serializers, which write the element's tag and Id and leave the rest to
 // WriteElements and ReadElements here. Shapes keep no properties in the file (there is no layout),
 // and compartments are not written: a compartment shape makes them again from its descriptions.

@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): shapes,
-// compartments, connectors and the diagram, written from the calls of 001_Dsl. Nothing is painted or
+// compartments, connectors and the diagram, written from the calls of Dsl. Nothing is painted or
 // laid out: a shape keeps which element it shows, the shapes nested in it, its decorators' host
 // texts and (a compartment) its item texts; a connector keeps the shapes it joins. Style sets,
 // geometry, gradients and link ends are accepted and not kept.
@@ -146,7 +146,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			return shapeFields.FirstOrDefault(f => f.Name == shapeFieldName);
 		}
 
-		/// <summary>Called when the shape is made (the shapes of 001 configure their decorators' hosts).</summary>
+		/// <summary>Called when the shape is made (the shapes of Dsl configure their decorators' hosts).</summary>
 		public virtual void OnInitialize()
 		{
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the Modeling SDK's diagrams (Microsoft.VisualStudio.Modeling.Diagrams): style sets,
-// pens, link ends, geometries, sizes and points, written from the calls of 001_Dsl. Nothing is
+// pens, link ends, geometries, sizes and points, written from the calls of Dsl. Nothing is
 // painted or laid out, so style overrides, link ends, geometries, sizes and points are accepted and
 // not kept.
 using System.Drawing.Drawing2D;
