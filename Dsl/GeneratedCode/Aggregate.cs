@@ -50,7 +50,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		/// DomainRole SourceViewModel
 		/// Source domain role
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRole((global::Microsoft.VisualStudio.Modeling.DomainRoleOrder)(0), PropertyName="TargetViewModel", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/SourceViewModel.PropertyDisplayName", PropagatesCopy=(global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption)(0), Multiplicity=(global::Microsoft.VisualStudio.Modeling.Multiplicity)(0))]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="TargetViewModel", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/SourceViewModel.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("2d777ac5-6ec7-4fcc-b568-0abf004f4fef")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/SourceViewModel.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/SourceViewModel.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
@@ -65,7 +65,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 			}
 		}
 		/// <summary>
-		/// Returns the collection of Aggregate links instances where the SourceViewModel role is played by a given ViewModel instance.
+		/// Gets the SourceViewModel elements for which the specified ViewModel is the TargetViewModel.
 		/// </summary>
 		[global::System.Diagnostics.DebuggerStepThrough]
 		public static global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel> GetSourceViewModel(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel element) {
@@ -76,7 +76,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		/// DomainRole TargetViewModel
 		/// Target domain role
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRole((global::Microsoft.VisualStudio.Modeling.DomainRoleOrder)(1), PropertyName="SourceViewModel", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/TargetViewModel.PropertyDisplayName", PropagatesCopy=(global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption)(0), Multiplicity=(global::Microsoft.VisualStudio.Modeling.Multiplicity)(0))]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="SourceViewModel", PropertyDisplayNameKey="Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/TargetViewModel.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/TargetViewModel.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Aggregate/TargetViewModel.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("40188401-f50a-4f64-b3f1-b809142e85b8")]
@@ -91,7 +91,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 			}
 		}
 		/// <summary>
-		/// Returns the collection of Aggregate links instances where the TargetViewModel role is played by a given ViewModel instance.
+		/// Gets the TargetViewModel elements for which the specified ViewModel is the SourceViewModel.
 		/// </summary>
 		[global::System.Diagnostics.DebuggerStepThrough]
 		public static global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel> GetTargetViewModel(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel element) {

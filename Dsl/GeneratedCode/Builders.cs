@@ -171,23 +171,23 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				// Now check more deeply for the cases that we care about.
 				// Allowed if one:
 				// - Framework<->ViewModel
-				Framework framework = (Framework)candidateSource;
-				ViewModel vm = (ViewModel)candidateTarget;
+				Framework sourceFramework = (Framework)candidateSource;
+				ViewModel targetViewModel = (ViewModel)candidateTarget;
 				
-					// Multiplicities for DomainRole vm
-					if (vm != null && Locate.GetLinkToFramework(vm) != null)
+					// Multiplicities for DomainRole targetViewModel
+					if (targetViewModel != null && Locate.GetLinkToFramework(targetViewModel) != null)
 					{
 						return false;
 					}
 
-					// Multiplicities for DomainRole framework
-					if (framework != null && Locate.GetLinkToViewModel(framework) != null)
+					// Multiplicities for DomainRole sourceFramework
+					if (sourceFramework != null && Locate.GetLinkToViewModel(sourceFramework) != null)
 					{
 						return false;
 					}
 				
 				{
-					if (vm != null && framework != null && Locate.GetLinks(framework, vm).Count > 0)
+					if (targetViewModel != null && sourceFramework != null && Locate.GetLinks(sourceFramework, targetViewModel).Count > 0)
 					{
 						// Some instance(s) of LinkType already exist(s) between the specified elements, and duplicates are not allowed.
 						return false;

@@ -178,7 +178,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="modelElement">The model element requesting Help Keyword support.</param>
 		public virtual string GetHelpKeyword(global::Microsoft.VisualStudio.Modeling.ModelElement modelElement)
 		{
-			if ((object)modelElement == null)
+			if (modelElement == null)
 			{
 				throw new global::System.ArgumentNullException("modelElement");
 			}
@@ -200,7 +200,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="domainRole">The model relationship role requesting Help Keyword support.</param>
 		public virtual string GetDomainRoleHelpKeyword(global::Microsoft.VisualStudio.Modeling.DomainRoleInfo domainRole)
 		{
-			if ((object)domainRole == null)
+			if (domainRole == null)
 			{
 				throw new global::System.ArgumentNullException("domainRole");
 			}
@@ -222,7 +222,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="domainProperty">The domain property requesting Help Keyword support.</param>
 		public virtual string GetDomainPropertyHelpKeyword(global::Microsoft.VisualStudio.Modeling.DomainPropertyInfo domainProperty)
 		{
-			if ((object)domainProperty == null)
+			if (domainProperty == null)
 			{
 				throw new global::System.ArgumentNullException("domainProperty");
 			}

@@ -13,7 +13,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	using Microsoft.VisualStudio.Modeling.Validation;
 
     /// <summary>
-    /// DomainModel Framework.
+    /// DomainClass Framework
     /// </summary>
     [CLSCompliant(true)]
 	[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.Framework.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]

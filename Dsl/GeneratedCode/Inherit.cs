@@ -262,7 +262,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// </summary>
 			public sealed override string GetValue(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.Inherit element)
 			{
-				if ((object)element == null)
+				if (element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -274,7 +274,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// </summary>
 			public sealed override void SetValue(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.Inherit element, string newValue)
 			{
-				if ((object)element == null)
+				if (element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}

@@ -265,7 +265,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// </summary>
 			public sealed override bool GetValue(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.Locate element)
 			{
-				if ((object)element == null)
+				if (element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -277,7 +277,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// </summary>
 			public sealed override void SetValue(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.Locate element, bool newValue)
 			{
-				if ((object)element == null)
+				if (element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}

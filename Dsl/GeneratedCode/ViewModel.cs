@@ -67,7 +67,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Gets or sets the value of Name domain property.
 		/// </summary>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "The boolean is used to determine if the property is enabled.")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
 		[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/Name.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/Name.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
@@ -162,7 +161,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Gets or sets the value of BaseClass domain property.
 		/// </summary>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "The boolean is used to determine if the property is enabled.")]
 		[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/BaseClass.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/BaseClass.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DefaultValue("")]
@@ -255,7 +253,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Gets or sets the value of Comment domain property.
 		/// </summary>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "The boolean is used to determine if the property is enabled.")]
 		[DisplayNameResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/Comment.DisplayName", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModel/Comment.Description", typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel), "Elvelio.MvvmLight.Tools.ViewModelDiagram.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("64086952-cf1f-4d53-a7e0-de26d1fe4d79")]

@@ -28,7 +28,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="propertyAssignments">Optionally, initial property values for the newly created instance</param>
 		public ViewModelCommand(Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
 			: 
-				this((store == null) ? (Microsoft.VisualStudio.Modeling.Partition)null : store.DefaultPartitionForClass(ViewModelCommand.DomainClassId), propertyAssignments)
+				this((store == null) ? null : store.DefaultPartitionForClass(ViewModelCommand.DomainClassId), propertyAssignments)
 		{
 		}
 

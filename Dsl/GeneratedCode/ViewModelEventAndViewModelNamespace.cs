@@ -113,7 +113,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override string GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -127,7 +127,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new NamePropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, string newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -206,7 +206,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override string GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -220,7 +220,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new HandlerTypePropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, string newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -299,7 +299,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override string GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -313,7 +313,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new ArgsTypePropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, string newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -391,7 +391,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override string GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -405,7 +405,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new CommentPropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, string newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -484,7 +484,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override bool GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -498,7 +498,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new NeedsInitializePropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, bool newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -577,7 +577,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelEvent class.</param>
 			public sealed override bool GetValue(ViewModelEvent element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -591,7 +591,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new NeedsCleanupPropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelEvent element, bool newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -735,7 +735,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="element">Instance of ViewModelNamespace class.</param>
 			public sealed override string GetValue(ViewModelNamespace element)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
@@ -749,7 +749,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			/// <param name="newValue">new NamePropertyStorage value.</param>
 			public sealed override void SetValue(ViewModelNamespace element, string newValue)
 			{
-				if (null == (object)element)
+				if (element == null)
 				{
 					throw new ArgumentNullException("element");
 				}
