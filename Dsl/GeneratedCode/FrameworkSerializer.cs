@@ -10,7 +10,6 @@ using System.Xml;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Validation;
-using Elvelio.MvvmLight.Tools.ViewModelDiagram;
 
 #pragma warning disable 1591
 
@@ -246,14 +245,14 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				}
 
 				DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(ViewModel.DomainClassId);
-				Moniker linkToMoniker = targetSerializer.TryCreateMonikerInstance(serializationContext, reader, element, Locate.DomainClassId, element.Partition);
-				if (linkToMoniker != null)
+				Moniker viewModelMoniker = targetSerializer.TryCreateMonikerInstance(serializationContext, reader, element, Locate.DomainClassId, element.Partition);
+				if (viewModelMoniker != null)
 				{
 					ViewModelDiagramSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(Locate));
 
 					new Locate(element.Partition,
 						new RoleAssignment(Locate.FrameworkDomainRoleId, element),
-						new RoleAssignment(Locate.ViewModelDomainRoleId, linkToMoniker)
+						new RoleAssignment(Locate.ViewModelDomainRoleId, viewModelMoniker)
 					);
 
 					SerializationUtilities.Skip(reader);
@@ -369,10 +368,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			DomainClassInfo classInfo = domainDataDirectory.GetDomainClass(Framework.DomainClassId);
 
 			// Iterate through all classes derived from the current class and cache their information
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = classInfo.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDescendants = classInfo.AllDescendants;
+			if (allDescendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDescendants)
 				{
 					Type derivedClassType = derivedClass.ImplementationClass;
 
@@ -513,10 +512,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			DomainClassInfo classInfo = domainDataDirectory.GetDomainClass(Framework.DomainClassId);
 
 			// Iterate through all classes derived from the current class and cache their information
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = classInfo.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDescendants = classInfo.AllDescendants;
+			if (allDescendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDescendants)
 				{
 					DomainClassXmlSerializer derivedClassSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 
@@ -628,7 +627,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Uses the reader to write element properties as XmlWriter attributes of the current element.
+		/// Writes element properties as attributes of the current element.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context. Must not be null.</param>
 		/// <param name="element">Element being serialized. Must not be null.</param>

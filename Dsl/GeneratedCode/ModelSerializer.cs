@@ -206,9 +206,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					continue;
 				}
 				
-				// Unable to determine what it is. Engage special recovery logic that leverages the semantics
-				// (legality?) of short-form embeddings and special support to deserialize the target element,
-				// rather than just the role player professsion.
+				// Not a ViewModel; try the full-form ModelHasViewModels relationship.
 				Type expectedInstanceType = typeof(ModelHasViewModels);
 				DomainRelationshipXmlSerializer embeddingSerializer = serializationContext.Directory.GetSerializer(ModelHasViewModels.DomainClassId) as DomainRelationshipXmlSerializer;
 				ModelHasViewModels embedding = embeddingSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelHasViewModels;
@@ -245,12 +243,12 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{
 				// Attempt #1. Try to deserialize the DomainRelationship instance
 				DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(ModelHasFrameworks.DomainClassId);
-				ModelHasFrameworks channel = serializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelHasFrameworks;
-				if (channel != null)
+				ModelHasFrameworks modelHasFrameworks = serializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelHasFrameworks;
+				if (modelHasFrameworks != null)
 				{
-                    DomainRoleInfo.SetRolePlayer(channel, ModelHasFrameworks.ModelDomainRoleId, element);
-					serializer = serializationContext.Directory.GetSerializer(channel.GetDomainClass().Id);
-					serializer.Read(serializationContext, channel, reader);
+                    DomainRoleInfo.SetRolePlayer(modelHasFrameworks, ModelHasFrameworks.ModelDomainRoleId, element);
+					serializer = serializationContext.Directory.GetSerializer(modelHasFrameworks.GetDomainClass().Id);
+					serializer.Read(serializationContext, modelHasFrameworks, reader);
 					return;
 				}
 				
@@ -370,10 +368,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		{
 			this.derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(Model.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDescendants = domainClass.AllDescendants;
+			if (allDescendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDescendants)
 				{
 					Type implementationClass = derivedClass.ImplementationClass;
 					if (implementationClass.IsAbstract)
@@ -495,16 +493,16 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Construct the lookup table from XmlTagName to derived DomainClassInfo instances.
+		/// Construct the lookup table from MonikerTagName to derived DomainClassInfo instances.
 		/// </summary>
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			this.derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(Model.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDescendants = domainClass.AllDescendants;
+			if (allDescendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDescendants)
 				{
 					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (serializer != null)
@@ -625,11 +623,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 /// <summary>
 		/// Write subelements corresponding with the element and embedded relationships.
 		/// </summary>
-		/// <remarks>
-		/// Subelements that correspond with relationships are read **after** calling ReadElements
-		/// because the relationship may have XmlAttributes representing properties on the target 
-		/// domain class and that are to be provided by the domain relationship.
-		/// </remarks>
 		protected override void WriteElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
 			Model modelElement = element as Model;

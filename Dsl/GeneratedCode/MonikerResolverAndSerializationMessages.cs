@@ -28,7 +28,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	}
 	#endregion
 
-	#region SerializationResx class
+	#region ViewModelDiagramSerializationBehaviorSerializationMessages class
 
 	/// <summary>
 	/// Provides convenient access to messages logged during serialization.
@@ -352,7 +352,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader">The <see cref="XmlReader"/> that is used to read the document.</param>
 		/// <param name="propertyName">Name of the invalid property.</param>
 		/// <param name="propertyType">Type of the property.</param>
-		/// <param name="value">The value that was sent add to the property.</param>
+		/// <param name="value">The value that could not be assigned to the property.</param>
 		/// <remarks>This error means a value was attempted to be added to a property that is not valid and is error prone.</remarks>
 		public static void InvalidPropertyValue(SerializationContext serializationContext, XmlReader reader, string propertyName, Type propertyType, string value)
 		{

@@ -12,7 +12,7 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 
 namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 {
-	#region ViewModelDiagramSerializationBehavior class
+	#region ViewModelDiagramSerializationBehaviorBase class
 
 	/// <summary>
 	/// A serialization behavior for the ViewModelDiagram DSL.
@@ -149,7 +149,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	}
 	#endregion
 
-	#region ViewModelDiagramMonikerResolver class
+	#region ViewModelDiagramSerializationBehaviorMonikerResolverBase class
 	/// <summary>
 	/// The moniker resolver for the domain model. This provides the default monikerization for semantic model elements.
 	/// </summary>

@@ -282,8 +282,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					newId = new Guid(id);
 				}
 
-				ViewModelCommand element = new ViewModelCommand(partition, new PropertyAssignment(ElementFactory.IdPropertyAssignment, newId));
-				return element;
+				return new ViewModelCommand(partition, new PropertyAssignment(ElementFactory.IdPropertyAssignment, newId));
 			}
 			catch (ArgumentNullException)
 			{

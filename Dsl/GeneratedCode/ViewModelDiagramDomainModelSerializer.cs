@@ -24,7 +24,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         /// </summary>
         public virtual string DomainModelNamespace
         {
-        	get {return "http://schemas.microsoft.com/dsltools/ViewModelDiagram";}
+        	get {return ViewModelDiagramSerializationBehavior.DomainModelXmlNamespace;}
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				string message = string.Format(CultureInfo.CurrentCulture, ViewModelDiagramDomainModel.SingletonResourceManager.GetString("InvalidSaveRootElementType"), modelRoot.GetType().ToString());
 				throw new ArgumentException(message, "modelRoot");
 			}
-			ViewModelDiagramSerializationHelper.Instance.SaveModel(serializationResult, (Model)modelRoot, fileName, encoding, true);
+			ViewModelDiagramSerializationHelper.Instance.SaveModel(serializationResult, model, fileName, encoding, true);
 		}
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	/// <summary>
 	/// Serializer for the DomainModel, exported for discovery by the modeling host
 	/// </summary>
-	[DomainModelSerializer(typeof(ViewModelDiagramDomainModel), "http://schemas.microsoft.com/dsltools/ViewModelDiagram", "vmcd")]
+	[DomainModelSerializer(typeof(ViewModelDiagramDomainModel), ViewModelDiagramSerializationBehavior.DomainModelXmlNamespace, "vmcd")]
 	[Export(typeof(IDomainModelSerializer))]
 	public class ViewModelDiagramDomainModelSerializer : ViewModelDiagramDomainModelSerializerBase
 	{

@@ -44,34 +44,34 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			global::System.Version version1_1_4_0 = new global::System.Version("1.1.4.0");
 
 			// Version specified on the root element
-			string param1Version = reader.GetAttribute("dslVersion");
-			if (param1Version != null)
+			string dslVersionString = reader.GetAttribute("dslVersion");
+			if (dslVersionString != null)
 			{
 				try
 				{
-					global::System.Version valueVersion = new global::System.Version(param1Version);
-									if (valueVersion != version1_0_0_0 &&
-				valueVersion != version1_0_1_0 &&
-				valueVersion != version1_1_0_0 &&
-				valueVersion != version1_1_1_0 &&
-				valueVersion != version1_1_2_0 &&
-				valueVersion != version1_1_3_0 &&
-				valueVersion != version1_1_4_0 )
+					global::System.Version actualVersion = new global::System.Version(dslVersionString);
+									if (actualVersion != version1_0_0_0 &&
+				actualVersion != version1_0_1_0 &&
+				actualVersion != version1_1_0_0 &&
+				actualVersion != version1_1_1_0 &&
+				actualVersion != version1_1_2_0 &&
+				actualVersion != version1_1_3_0 &&
+				actualVersion != version1_1_4_0 )
 				{
-					ViewModelDiagramSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, version1_1_4_0, valueVersion);
+					ViewModelDiagramSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, version1_1_4_0, actualVersion);
 				}
 				}
 				catch(global::System.ArgumentException)
 				{
-					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), param1Version);
+					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), dslVersionString);
 				}
 				catch (global::System.FormatException)
 				{
-					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), param1Version);
+					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), dslVersionString);
 				}
 				catch (global::System.OverflowException)
 				{
-					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), param1Version);
+					ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(global::System.Version), dslVersionString);
 				}
 			}
 		}

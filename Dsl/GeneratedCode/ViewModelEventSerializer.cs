@@ -196,24 +196,24 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		}
 
 		/// <summary>
-		/// Creates an instance of the convergent type that is serialized at the current point in the serialization stream.
+		/// Creates an instance of ViewModelEvent that is serialized at the current point in the serialization stream.
 		/// </summary>
 		protected override global::Microsoft.VisualStudio.Modeling.ModelElement CreateInstance(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::System.Xml.XmlReader reader, global::Microsoft.VisualStudio.Modeling.Partition partition) {
-			string Id = reader.GetAttribute("Id");
+			string idAttribute = reader.GetAttribute("Id");
 			try {
 				global::System.Guid elementId;
-				if (string.IsNullOrEmpty(Id)) {
+				if (string.IsNullOrEmpty(idAttribute)) {
 					elementId = global::System.Guid.NewGuid();
 					global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, elementId);
 				}else {
-					elementId = new global::System.Guid(Id);
+					elementId = new global::System.Guid(idAttribute);
 				}
 				return new ViewModelEvent(partition, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, elementId));
 			}
 			catch (global::System.ArgumentNullException) { }
 			catch (global::System.FormatException) { }
 			catch (global::System.OverflowException) { }
-			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, @"Id", typeof(global::System.Guid), Id);
+			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, @"Id", typeof(global::System.Guid), idAttribute);
 			return null;
 		}
 
@@ -225,16 +225,16 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		private void ConstructDerivedClassesLookupTable(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::Microsoft.VisualStudio.Modeling.DomainDataDirectory domainDataDirectory) {
 			this.derivedClasses = new global::System.Collections.Generic.Dictionary<string, global::Microsoft.VisualStudio.Modeling.DomainClassInfo>(global::System.StringComparer.CurrentCulture);
 			global::Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelEvent.DomainClassId);
-			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedClassInfo = domainClass.AllDescendants;
-			if (derivedClassInfo != null) {
-				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo di in derivedClassInfo) {
-					global::System.Type t = di.ImplementationClass;
-					if (!t.IsAbstract) {
-						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(di.Id);
+			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
+			if (allDescendants != null) {
+				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo derivedClass in allDescendants) {
+					global::System.Type implementationClass = derivedClass.ImplementationClass;
+					if (!implementationClass.IsAbstract) {
+						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 						if (derivedSerializer != null) {
 							string elementTagName = derivedSerializer.XmlTagName;
 							if (!string.IsNullOrEmpty(elementTagName)) {
-								this.derivedClasses.Add(elementTagName, di);
+								this.derivedClasses.Add(elementTagName, derivedClass);
 							}
 						}
 					}
@@ -281,7 +281,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		}
 
 		/// <summary>
-		/// Create an instance of the convergent moniker type that is serialized at the current point in the serialization stream.
+		/// Creates a moniker of ViewModelEvent that is serialized at the current point in the serialization stream.
 		/// </summary>
 		protected override global::Microsoft.VisualStudio.Modeling.Moniker CreateMonikerInstance(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::System.Xml.XmlReader reader, global::Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, global::System.Guid relDomainClassId, global::Microsoft.VisualStudio.Modeling.Partition partition) {
 			string propertyValue = global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, this.MonikerAttributeName);
@@ -314,14 +314,14 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		private void ConstructDerivedClassMonikersLookupTable(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::Microsoft.VisualStudio.Modeling.DomainDataDirectory domainDataDirectory) {
 			this.derivedClassMonikers = new global::System.Collections.Generic.Dictionary<string, global::Microsoft.VisualStudio.Modeling.DomainClassInfo>(global::System.StringComparer.CurrentCulture);
 			global::Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelEvent.DomainClassId);
-			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedClassInfo = domainClass.AllDescendants;
-			if (derivedClassInfo != null) {
-				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo di in derivedClassInfo) {
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(di.Id);
+			global::System.Collections.ObjectModel.ReadOnlyCollection<global::Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
+			if (allDescendants != null) {
+				foreach (global::Microsoft.VisualStudio.Modeling.DomainClassInfo derivedClass in allDescendants) {
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (derivedSerializer != null) {
 						string monikerTagName = derivedSerializer.MonikerTagName;
 						if (!string.IsNullOrEmpty(monikerTagName)) {
-							this.derivedClassMonikers.Add(monikerTagName, di);
+							this.derivedClassMonikers.Add(monikerTagName, derivedClass);
 						}
 					}
 				}

@@ -99,20 +99,20 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
 		/// Creates an instance of ViewModelNamespace with the Id serialized at the current point in the serialization stream.
 		/// </summary>
 		protected override global::Microsoft.VisualStudio.Modeling.ModelElement CreateInstance(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::System.Xml.XmlReader reader, global::Microsoft.VisualStudio.Modeling.Partition partition) {
-			string Id = reader.GetAttribute("Id");
+			string idAttribute = reader.GetAttribute("Id");
 			try {
 				global::System.Guid elementId;
-				if (string.IsNullOrEmpty(Id)) {
+				if (string.IsNullOrEmpty(idAttribute)) {
 					elementId = global::System.Guid.NewGuid();
 					global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, elementId);
 				} else {
-					elementId = new global::System.Guid(Id);
+					elementId = new global::System.Guid(idAttribute);
 				}
 				return new ViewModelNamespace(partition, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, elementId));
 			}
 			catch (global::System.FormatException) { }
 			catch (global::System.OverflowException) { }
-			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, @"Id", typeof(global::System.Guid), Id);
+			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, @"Id", typeof(global::System.Guid), idAttribute);
 			return null;
 		}
 

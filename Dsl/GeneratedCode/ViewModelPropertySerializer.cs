@@ -40,7 +40,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Reset method for ViewModelPropertySerializer.
 		/// </summary>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public override void Reset()
 		{
 			base.Reset();
@@ -109,8 +108,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			this.ReadPropertiesFromAttributes(serializationContext, element, reader);
 
-			// Start reading elements, if reader.ReadOuterXml hasn't already
-			// positioned the reader beyond the end of the element.
+			// Read child elements unless the element is empty.
 			if (!serializationContext.Result.Failed && !reader.IsEmptyElement)
 			{
 				SerializationUtilities.SkipToFirstChild(reader);
@@ -286,7 +284,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to read into.</param>
 		/// <param name="reader">XmlReader to read from.</param>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override void ReadElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlReader reader)
 		{
@@ -300,7 +297,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader">XmlReader to get the local name and namespace URI</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>ModelElement instance</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public override ModelElement TryCreateInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, Partition partition)
 		{
 			if (serializationContext == null)
@@ -348,7 +344,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader">XmlReader to get the instance id from</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>ModelElement instance</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters")]
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, Partition partition)
 		{
@@ -428,10 +423,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">ModelRelationship.DomainClassId of the ModelRelationship containing the moniker being deserialized</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>Moniker instance</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Partition is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Partition is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "3", Justification = "Partition is checked")]
 		public override Moniker TryCreateMonikerInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
 			if (serializationContext == null)
@@ -485,8 +476,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">ModelRelationship.DomainClassId of the ModelRelationship containing the moniker being deserialized</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>Moniker instance</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Partition is checked")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
@@ -527,7 +516,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="domainDataDirectory">DomainDataDirectory.</param>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1820:TestForEmptyStringsUsingStringLength", MessageId = "System.String.Length", Justification = "Use IsNullOrEmpty method")]
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
@@ -562,9 +550,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="sourceRolePlayer">Source role player.</param>
 		/// <param name="relSerializer">DomainRelationshipSerializer for current relationship</param>
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "3", Justification = "Element is checked")]
 		public override void WriteMoniker(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer, ModelElement sourceRolePlayer, DomainRelationshipXmlSerializer relSerializer)
 		{
 			if (serializationContext == null)
@@ -603,8 +588,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="element">Element to write.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
 		/// <param name="rootElementSettings">Root element settings.</param>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override void Write(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer, RootElementSettings rootElementSettings)
 		{
 			if (serializationContext == null)
@@ -652,7 +635,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1820:TestForEmptyStringsUsingStringLength", MessageId = "System.String.Length", Justification = "Use IsNullOrEmpty method")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
@@ -767,9 +749,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override void WriteElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
@@ -785,8 +764,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="directory">Directory to use.</param>
 		/// <param name="element">ModelElement to calculate qualified name for.</param>
 		/// <returns>Qualified name.</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Directory is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override string CalculateQualifiedName(DomainXmlSerializerDirectory directory, ModelElement element)
 		{
 			if (directory == null)
@@ -807,8 +784,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="directory">DomainXmlSerializerDirectory instance.</param>
 		/// <param name="element">ModelElement instance.</param>
 		/// <returns>Qualified name from monikers qualifying properties, if any; otherwise string.Empty.</returns>
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Directory is checked")]
-		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override string GetMonikerQualifier(DomainXmlSerializerDirectory directory, ModelElement element)
 		{
 			if (directory == null)

@@ -50,13 +50,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// created the current element using the element factory, and determines
 		/// if it is a root.  All information in child elements is also processed.
 		/// </summary>
-		/// <remarks>If this serializer is being called in reference mode during
-		/// an Undo operation, the element has already been created and <paramref name="element"/>
-		/// is non-null.
+		/// <remarks>
 		/// This method does not do the reading for the element itself, that is delegated
 		/// to the serializer for the correct exact type.</remarks>
 		/// <param name="serializationContext">Serialization context</param>
-		/// <param name="element">Element that will be populated from the stream. This will be null when CreateInstance is being skipped.</param>
+		/// <param name="element">Element that will be populated from the stream.</param>
 		/// <param name="reader">XML reader positioned on the opening tag for this element.</param>
 		public override void Read(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlReader reader)
 		{
@@ -78,7 +76,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				if (!reader.IsEmptyElement)
 				{
 					global::Microsoft.VisualStudio.Modeling.SerializationUtilities.SkipToFirstChild(reader);
-					global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationHelper.Instance.ReadExtensions(serializationContext, (global::Microsoft.VisualStudio.Modeling.ModelElement)element, reader);
+					global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramSerializationHelper.Instance.ReadExtensions(serializationContext, element, reader);
 					while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == global::System.Xml.XmlNodeType.Element)
 					{
 						this.ReadElements(serializationContext, element, reader);
