@@ -287,7 +287,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         /// <param name="serializationContext">Container for serialization context.</param>
         /// <param name="reader">XmlReader containing the serialized data.</param>
         /// <param name="partition">Partition to be used for creating element instance.</param>
-        /// <returns>New instance of AggregateSerializer if element representing an instance was read.</returns>
+        /// <returns>New instance of Aggregate if element representing an instance was read.</returns>
         public override ModelElement TryCreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
         {
             if ((serializationContext == null))
@@ -312,7 +312,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         /// <param name="serializationContext">Container for serialization context.</param>
         /// <param name="reader">XmlReader containing the serialized data.</param>
         /// <param name="partition">Partition to be used for creating element instance.</param>
-        /// <returns>New instance of AggregateSerializer if element representing an instance was read.</returns>
+        /// <returns>New instance of Aggregate if element representing an instance was read.</returns>
         public override ElementLink TryCreateDerivedInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
         {
             if ((serializationContext == null))
@@ -336,7 +336,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         /// <param name="serializationContext">Container for serialization context.</param>
         /// <param name="reader">XmlReader containing the serialized data.</param>
         /// <param name="partition">Partition to be used for creating element instance.</param>
-        /// <returns>New instance of AggregateSerializer if element representing an instance was read.</returns>
+        /// <returns>New instance of Aggregate if element representing an instance was read.</returns>
         private ModelElement InternalTryCreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition, bool derivedTypesOnly)
         {
             ModelElement result = null;
@@ -509,7 +509,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         }
         
         /// <summary>
-        /// Create a moniker to identify an instance of MvvmLight.Tools.ViewModelDiagram.Aggregate.
+        /// Create a moniker to identify an instance of Aggregate.
         /// </summary>
         /// <param name="serializationContext">Container for serialization context.</param>
         /// <param name="reader">XmlReader containing the serialized data.</param>

@@ -67,7 +67,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Name of the attribute which specifies that a moniker.
+		/// Name of the attribute holding the moniker.
 		/// </summary>
 		public override string MonikerAttributeName
 		{
@@ -338,7 +338,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Constructs the lookup table for derived classes.
 		/// </summary>
-		/// <param name="serializationContext"><see cref="SerializationContext"/>Serialization context.</see></param>
+		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="domainDataDirectory">The directory containing domain class info.</param>
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
@@ -469,7 +469,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Constructs the lookup table for derived classes monikers.
 		/// </summary>
-		/// <param name="serializationContext"><see cref="SerializationContext"/>Serialization context.</see></param>
+		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="domainDataDirectory">The directory containing domain class info.</param>
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
@@ -578,7 +578,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			Inherit domainElement = element as Inherit;
 			ModelElement targetRolePlayer = domainElement.InheritTargetViewModel;
 			DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-			targetSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, domainElement.InheritSourceViewModel, (DomainRelationshipXmlSerializer)this);
+			targetSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, domainElement.InheritSourceViewModel, this);
 			if (!serializationContext.Result.Failed)
 			{
 				WriteElements(serializationContext, element, writer);
@@ -695,8 +695,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		    else
 		    {
 				DomainClassXmlSerializer classSerializer = serializationContext.Directory.GetSerializer(sourceElement.GetDomainClass().Id);
-				string monikerQualifer = classSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
-			    monikerKey = new MonikerKey(string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}/{1}", monikerQualifer, monikerString), Inherit.DomainClassId, domainClassId, store);
+				string monikerQualifier = classSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
+			    monikerKey = new MonikerKey(string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}/{1}", monikerQualifier, monikerString), Inherit.DomainClassId, domainClassId, store);
 		    }
 			
 			return new Moniker(monikerKey, store);
@@ -726,14 +726,14 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			
 			DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
 			string targetQualifiedName = targetSerializer.CalculateQualifiedName(serializationContext.Directory, targetElement);
-			string targetMonikerQualifer = targetSerializer.GetMonikerQualifier(serializationContext.Directory, targetElement);	
-			if (!string.IsNullOrEmpty(targetMonikerQualifer))
+			string targetMonikerQualifier = targetSerializer.GetMonikerQualifier(serializationContext.Directory, targetElement);	
+			if (!string.IsNullOrEmpty(targetMonikerQualifier))
 			{
 				DomainClassXmlSerializer sourceSerializer = serializationContext.Directory.GetSerializer(sourceElement.GetDomainClass().Id);
-				string sourceMonikerQualifer = sourceSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);	
-				if (string.Compare(targetMonikerQualifer, sourceMonikerQualifer, System.StringComparison.CurrentCulture) == 0)
+				string sourceMonikerQualifier = sourceSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);	
+				if (string.Compare(targetMonikerQualifier, sourceMonikerQualifier, System.StringComparison.CurrentCulture) == 0)
 				{
-					string unQualifiedName = targetQualifiedName.Substring(targetMonikerQualifer.Length + 1);
+					string unQualifiedName = targetQualifiedName.Substring(targetMonikerQualifier.Length + 1);
 					if (!SimpleMonikerResolver.IsFullyQualified(unQualifiedName))
 					{
 						targetQualifiedName = unQualifiedName;

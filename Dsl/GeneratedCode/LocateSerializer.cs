@@ -28,7 +28,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		public LocateSerializer()
 		{
-			// PROTECTED: Constructor for LocateSerializer
 
 		}
 		#endregion
@@ -41,7 +40,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		public override void Reset()
 		{
-			// OVERRIDE: Reset the state of the serializer
 
 			// Reset the base class
 			base.Reset();
@@ -115,7 +113,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader"><see cref="System.Xml.XmlReader"/> to read serialized data from.</param>
 		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
-			// OVERRIDE: Read an element-only instance
 
 			// Validate the serializationContext, element and reader parameters
 			if (serializationContext == null)
@@ -183,7 +180,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader"><see cref="System.Xml.XmlReader"/> to read serialized data from.</param>
 		protected virtual void ReadTargetRolePlayer(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
-			// PROTECTED: Read the target role player element
 
 			// Validate the serializationContext, element and reader parameters
 			if (serializationContext == null)
@@ -241,7 +237,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader"><see cref="System.Xml.XmlReader"/> to read serialized data from.</param>
 		protected override void ReadPropertiesFromAttributes(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
-			// OVERRIDE: Read properties that are serialized as attributes
 
 			// Read the base class properties first so that any default
 			// implied properties can be overridden
@@ -279,7 +274,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="reader"><see cref="System.Xml.XmlReader"/> to read serialized data from.</param>
 		protected override void ReadElements(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
-			// OVERRIDE: Read territory for instance elements
 
 			// Read the base class elements first
 			base.ReadElements(serializationContext, element, reader);
@@ -353,10 +347,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			// Only create an instance if the serialization is proceeding without error and the node is an element node
 			if (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
-				string className = reader.LocalName;
+				string tagName = reader.LocalName;
 
 				// Is this relationship class an exact match?
-				if (!derivedTypesOnly && (string.Compare(className, this.XmlTagName, StringComparison.CurrentCulture) == 0))
+				if (!derivedTypesOnly && (string.Compare(tagName, this.XmlTagName, StringComparison.CurrentCulture) == 0))
 				{
 					newInstance = this.CreateInstance(serializationContext, reader, partition);
 				}
@@ -372,7 +366,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 					// Try and find a serializer for the given tag name
 					DomainClassInfo targetClassInfo = null;
-					if (this.derivedClasses.TryGetValue(className, out targetClassInfo) && (targetClassInfo != null))
+					if (this.derivedClasses.TryGetValue(tagName, out targetClassInfo) && (targetClassInfo != null))
 					{
 						// A serializer was found with the given tag name, so create an instance of this
 						LocateSerializer serializer = serializationContext.Directory.GetSerializer(targetClassInfo.Id) as LocateSerializer;
@@ -506,10 +500,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			// without error and we are on an element node.
 			if (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
-				string className = reader.LocalName;
+				string tagName = reader.LocalName;
 
 				// Is this relationship class an exact match?
-				if (string.Compare(className, this.MonikerTagName, StringComparison.CurrentCulture) == 0)
+				if (string.Compare(tagName, this.MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
 					monikerInstance = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
@@ -525,7 +519,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 					// Try and find a serializer for the given tag name
 					DomainClassInfo targetClassInfo = null;
-					if (this.derivedClassMonikers.TryGetValue(className, out targetClassInfo) && (targetClassInfo != null))
+					if (this.derivedClassMonikers.TryGetValue(tagName, out targetClassInfo) && (targetClassInfo != null))
 					{
 						// A serializer was found with the given tag name, so create an instance of this
 						LocateSerializer serializer = serializationContext.Directory.GetSerializer(targetClassInfo.Id) as LocateSerializer;
@@ -659,7 +653,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			// Write a moniker out for an element
 
-			// Write out the element node
 			string monikerString = this.CalculateQualifiedName(serializationContext.Directory, element);
 
 			// Write out the element node
@@ -677,7 +670,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="rootElementSettings">Optional settings when the target element instance is the root element of the serialization unit.</param>
 		public override void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, RootElementSettings rootElementSettings)
 		{
-			// OVERRIDE: Writes the instance as element-only XML nodes.
 
 			if (serializationContext == null)
 			{
@@ -712,8 +704,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			// If the current instance element is the root element and the caller supplied a serialization settings
 			// object, then write out the domain model version of the grammar associated with this instance element.
-			// Please note that the version of the DSL grammar is independend of the version of the DSL grammar used
-			// to author a version control model that inherits another model.
 			if (rootElementSettings != null && rootElementSettings.Version != null)
 			{
 				writer.WriteAttributeString("dslVersion", rootElementSettings.Version.ToString(4));
@@ -737,7 +727,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			// Serialize the target role player.
 			targetRolePlayer = targetInstance.ViewModel;
 			targetRoleSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-			targetRoleSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, targetInstance.Framework as ModelElement, this);
+			targetRoleSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, targetInstance.Framework, this);
 
 			// Serialize instance elements as elements only if the write has not failed
 			if (!serializationContext.Result.Failed)
@@ -757,7 +747,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="writer"><see cref="System.Xml.XmlWriter"/> to write serialized data to.</param>
 		protected override void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, XmlWriter writer)
 		{
-			// OVERRIDE: Serializes properties as XML element attributes
 
 			// First serialize the properties that are serialized as XML element attributes in base class
 			base.WritePropertiesAsAttributes(serializationContext, element, writer);
@@ -789,7 +778,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="writer"><see cref="System.Xml.XmlWriter"/> to write serialized data to.</param>
 		protected override void WriteElements(SerializationContext serializationContext, ModelElement element, XmlWriter writer)
 		{
-			// OVERRIDE - Serializes model element instances as XML elements
 
 			// First serialize the instance elements in base class
 			base.WriteElements(serializationContext, element, writer);
@@ -823,7 +811,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Returns the portion precondition before the "/" special character in a moniker.
+		/// Returns the portion before the "/" special character in a moniker.
 		/// </summary>
 		/// <param name="directory">Domain xml serializer directory.</param>
 		/// <param name="element">The element for which the qualifier is required.</param>
@@ -941,7 +929,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					// The target element's moniker shares the same prefix with the source element's moniker. However, we
 					// must make sure the target element's moniker does not have the customized moniker between the source
 					// element and its prefix. For example, if we have source element's moniker as "root/c1/c2" and the target
-					// element's moniker as "root/c1/c2/c3" in which case the prefix is "root/c2", there is no need to qualify
+					// element's moniker as "root/c1/c2/c3" in which case the prefix is "root/c1/c2", there is no need to qualify
 					// the target element using the prefix. The moniker can be specified as just "c3"
 					string moniker = monikerString.Substring(targetElementPrefix.Length + 1);
 					if (!SimpleMonikerResolver.IsFullyQualified(moniker))

@@ -68,10 +68,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="element">Role player for which data is being persisted.</param>
 		/// <param name="reader">XmlReader.</param>
-		/// <remarks>
-		/// Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.
-		/// </remarks>
 		public override void Read(SerializationContext serializationContext, ModelElement element, global::System.Xml.XmlReader reader)
 		{
 			if (serializationContext == null)
@@ -166,10 +162,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Deserializes properties on a ModelElement from XML attributes.
 		/// </summary>
-		/// <remarks>
-		/// Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.
-		/// </remarks>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="element">Role player for which data is being persisted.</param>
 		/// <param name="reader">XML reader from which the element is read.</param>
@@ -181,10 +173,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// Deserializes child XML elements corresponding to ModelElements by reading XML, creating the appropriate element,
 		/// and setting up containment or attribution as appropriate.
 		/// </summary>
-		/// <remarks>
-		/// Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.
-		/// </remarks>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="element">Role player for which element data is being persisted.</param>
 		/// <param name="reader">XML reader from which the element is read.</param>
@@ -196,10 +184,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Creates the element from XML.
 		/// </summary>
-		/// <remarks>
-		/// Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.
-		/// </remarks>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="reader">XML reader from which the element is read.</param>
 		/// <param name="partition">The partition for the current deserialization operation.</param>
@@ -279,10 +263,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Creates the element from XML, used when the element cannot be a derived type.
 		/// </summary>
-		/// <remarks>
-		/// Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.
-		/// </remarks>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="reader">XML reader from which the element is read.</param>
 		/// <param name="partition">The partition for the current deserialization operation.</param>
@@ -323,7 +303,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Constructs list of derived classes for this abstract class.
+		/// Constructs list of derived classes for this class.
 		/// </summary>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="domainDataDirectory">DomainDataDirectory from serialization operation.</param>
@@ -364,8 +344,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">DomainClass Id for relationship linking the monikers.</param>
 		/// <param name="partition">Partition for the active Load.</param>
 		/// <returns>The created moniker; null if a Moniker could not be created.</returns>
-		/// <remarks>It is expected that this method will only be written-to by those with strong knowledge of DSL Tools;
-		/// day-to-day modification of this file should revolve around CreateMonikerInstance.</remarks>
 		public override Moniker TryCreateMonikerInstance(SerializationContext serializationContext, global::System.Xml.XmlReader reader, ModelElement sourceRolePlayer, global::System.Guid relDomainClassId, Partition partition)
 		{
 			if (serializationContext == null)
@@ -418,8 +396,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">DomainClass Id for relationship linking the monikers.</param>
 		/// <param name="partition">Partition for the active Load.</param>
 		/// <returns>The created moniker; null if a Moniker could not be created.</returns>
-		/// <remarks>Parsing the properties/subelements respects the Document Object Model (DOM) standard,
-		/// i.e. if a property/subelement appears more than once, the first occurence is used.</remarks>
 		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, global::System.Xml.XmlReader reader, ModelElement sourceRolePlayer, global::System.Guid relDomainClassId, Partition partition)
 		{
 
@@ -459,7 +435,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Constructs list of derived classes' monikers for this abstract class.
+		/// Constructs list of derived classes' monikers for this class.
 		/// </summary>
 		/// <param name="serializationContext"><see cref="SerializationContext"/> in which the deserialization operation is being done.</param>
 		/// <param name="domainDataDirectory">DomainDataDirectory from serialization operation.</param>
@@ -495,7 +471,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="writer">Xml Writer to which the element (moniker) is written.</param>
 		/// <param name="sourceRolePlayer">Source rolePlayer for serializing a relationship.</param>
 		/// <param name="relSerializer">DomainClassXmlRelationshipSerializer for the target element.</param>
-		/// <remarks>Implement Write method as private clone of this one without sourceRolePlayer and relSerializer.</remarks>
 		public override void WriteMoniker(SerializationContext serializationContext, ModelElement element, global::System.Xml.XmlWriter writer, ModelElement sourceRolePlayer, DomainRelationshipXmlSerializer relSerializer)
 		{
 			if (serializationContext == null)
@@ -569,8 +544,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				ViewModelDiagramSerializationHelper.Instance.WriteExtensions(serializationContext, element, writer);
 			}
 
-			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks targetRelationship = element as global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks;
-			global::Microsoft.VisualStudio.Modeling.ModelElement targetElement = targetRelationship.Frameworks;
+			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks relationship = element as global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks;
+			global::Microsoft.VisualStudio.Modeling.ModelElement targetElement = relationship.Frameworks;
 
 			global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
 			targetSerializer.Write(serializationContext, targetElement, writer);
@@ -604,9 +579,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Returns the name of the element that should be used when writing to XML.  Default implementation (which you may
-		/// override) is to use element.GetDomainClass().XmlSerializationDefinition.Name.  This becomes even more important
-		/// when you use the same serializer for multiple classes (specializations).  For simple cases, just don't override
+		/// Returns the link's Id as its qualified name.
 		/// </summary>
 		public override string CalculateQualifiedName(global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, ModelElement element)
 		{
@@ -618,13 +591,12 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{
 				throw new global::System.ArgumentNullException("element");
 			}
-			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks elementWithMonikerDefinition = element as global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks;
-			return elementWithMonikerDefinition.Id.ToString("D",global::System.Globalization.CultureInfo.CurrentCulture);
+			global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks relationship = element as global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ModelHasFrameworks;
+			return relationship.Id.ToString("D",global::System.Globalization.CultureInfo.CurrentCulture);
 		}
 
 		/// <summary>
-		/// This will return the qualifier attribute for Moniker serialization, so
-		/// serializer implementations are free to provide additional
+		/// Returns the moniker qualifier (always empty).
 		/// </summary>
 		public override string GetMonikerQualifier(global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, ModelElement element)
 		{

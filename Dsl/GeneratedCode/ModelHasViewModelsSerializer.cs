@@ -16,11 +16,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	/// <summary>
 	/// ModelHasViewModelsSerializer handler.
 	/// </summary>
-	/// <remarks>
-	/// You should not use ModelHasViewModelsHandler as the exact type of a variable, 
-	/// method return value, or out parameter, or as a parameter type in the declaration 
-	/// of a method, delegate or anonymous method. Use DomainRelationshipXmlSerializer instead. 
-	/// </remarks>
 	public class ModelHasViewModelsSerializer : DomainRelationshipXmlSerializer
 	{
 		#region Constructor and domain-specific Initialize method
@@ -438,8 +433,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			}
 			try
 			{
-				Guid id2 = new Guid(id);
-				id = id2.ToString("D", CultureInfo.CurrentCulture);
+				Guid guid = new Guid(id);
+				id = guid.ToString("D", CultureInfo.CurrentCulture);
 				Moniker moniker = new Moniker(new MonikerKey(id, relDomainClassId, ModelHasViewModels.DomainClassId, partition.Store), partition.Store);
 				moniker.Location = serializationContext.Location;
 				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
@@ -537,8 +532,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Writes the method should not be called. Relationships do not support roots that are optionally serialized as
-		/// properties or psuedo properties.
+		/// Writes properties as XML attributes.
 		/// </summary>
 		/// <param name="serializationContext"></param>
 		/// <param name="element"></param>
@@ -575,7 +569,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				throw new ArgumentNullException("element");
 			}
 			ModelHasViewModels e = element as ModelHasViewModels;
-			return((Microsoft.VisualStudio.Modeling.ModelElement)e).Id.ToString("D",CultureInfo.CurrentCulture);
+			return e.Id.ToString("D",CultureInfo.CurrentCulture);
 		}
 
 		/// <summary>

@@ -37,7 +37,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		private Dictionary<string, DomainClassInfo> derivedClassMonikers;
 
 		/// <summary>
-		/// See <see cref="DomainSurrogate.Reset"/>.
+		/// See <see cref="DomainClassXmlSerializer.Reset"/>.
 		/// </summary>
 		public override void Reset()
 		{
@@ -50,7 +50,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.XmlTagName"/>.
+		/// See <see cref="DomainClassXmlSerializer.XmlTagName"/>.
 		/// </summary>
 		public override string XmlTagName
 		{
@@ -68,7 +68,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.MonikerAttributeName"/>.
+		/// See <see cref="DomainClassXmlSerializer.MonikerAttributeName"/>.
 		/// </summary>
 		public override string MonikerAttributeName
 		{
@@ -205,7 +205,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region TryCreateInstance Methods
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.TryCreateInstance"/>.
+		/// See <see cref="DomainClassXmlSerializer.TryCreateInstance"/>.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">XmlReader to read serialized data.</param>
@@ -231,7 +231,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.TryCreateDerivedInstance"/>.
+		/// See <see cref="DomainRelationshipXmlSerializer.TryCreateDerivedInstance"/>.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">XmlReader to read serialized data.</param>
@@ -322,8 +322,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				{
 					id = new Guid(idAttribute);
 				}
-				Partition parentPartition = partition;
-				return new ViewModelHasViewModelCommand(parentPartition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(ViewModelHasViewModelCommand.ViewModelDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(ViewModelHasViewModelCommand.ViewModelCommandDomainRoleId) }, new PropertyAssignment[] { new PropertyAssignment(ElementFactory.IdPropertyAssignment, id) });
+				return new ViewModelHasViewModelCommand(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(ViewModelHasViewModelCommand.ViewModelDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(ViewModelHasViewModelCommand.ViewModelCommandDomainRoleId) }, new PropertyAssignment[] { new PropertyAssignment(ElementFactory.IdPropertyAssignment, id) });
 			}
 			catch (ArgumentNullException)
 			{
@@ -348,8 +347,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			this.derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
-			DomainClassInfo domanClassInfo = domainDataDirectory.GetDomainClass(ViewModelHasViewModelCommand.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domanClassInfo.AllDescendants;
+			DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(ViewModelHasViewModelCommand.DomainClassId);
+			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domainClassInfo.AllDescendants;
 			if (null != allDerivedClasses)
 			{
 				foreach (DomainClassInfo classInfo in allDerivedClasses)
@@ -439,8 +438,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <returns>A new instance of the moniker corresponding to the serialized attribute value, null if parameters are not recognized as valid moniker.</returns>
 		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
-			string oID = ViewModelDiagramSerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, this.MonikerAttributeName);
-			if (string.IsNullOrEmpty(oID))
+			string monikerString = ViewModelDiagramSerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, this.MonikerAttributeName);
+			if (string.IsNullOrEmpty(monikerString))
 			{
 				ViewModelDiagramSerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
@@ -448,10 +447,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			try
 			{
-				Guid id = new Guid(oID);
-				string qoID = id.ToString("D", CultureInfo.CurrentCulture);
+				Guid id = new Guid(monikerString);
+				string normalizedId = id.ToString("D", CultureInfo.CurrentCulture);
 
-				Moniker moniker = new Moniker(new MonikerKey(qoID, relDomainClassId, ViewModelHasViewModelCommand.DomainClassId, partition.Store), partition.Store);
+				Moniker moniker = new Moniker(new MonikerKey(normalizedId, relDomainClassId, ViewModelHasViewModelCommand.DomainClassId, partition.Store), partition.Store);
 				moniker.Location = serializationContext.Location;
 
 				IXmlLineInfo xmlLineInfo = reader as IXmlLineInfo;
@@ -465,12 +464,12 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			}
 			catch (FormatException)
 			{
-				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, this.MonikerAttributeName, typeof(Guid), oID);
+				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, this.MonikerAttributeName, typeof(Guid), monikerString);
 				return null;
 			}
 			catch (OverflowException)
 			{
-				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, this.MonikerAttributeName, typeof(Guid), oID);
+				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, this.MonikerAttributeName, typeof(Guid), monikerString);
 				return null;
 			}
 		}
@@ -483,8 +482,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			this.derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
-			DomainClassInfo domanClassInfo = domainDataDirectory.GetDomainClass(ViewModelHasViewModelCommand.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domanClassInfo.AllDescendants;
+			DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(ViewModelHasViewModelCommand.DomainClassId);
+			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domainClassInfo.AllDescendants;
 			if (null != allDerivedClasses)
 			{
 				foreach (DomainClassInfo classInfo in allDerivedClasses)
@@ -506,7 +505,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region Write Methods
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.WriteMoniker"/>.
+		/// See <see cref="DomainClassXmlSerializer.WriteMoniker"/>.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Model element to write a moniker for.</param>
@@ -631,7 +630,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 		#region CalculateQualifiedName Methods
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.CalculateQualifiedName"/>.
+		/// See <see cref="DomainClassXmlSerializer.CalculateQualifiedName"/>.
 		/// </summary>
 		/// <param name="directory">Model element serialization directory.</param>
 		/// <param name="element">Model element to calculate the name for.</param>
@@ -654,7 +653,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.GetMonikerQualifier"/>.
+		/// See <see cref="DomainClassXmlSerializer.GetMonikerQualifier"/>.
 		/// </summary>
 		/// <param name="directory">Model element serialization directory.</param>
 		/// <param name="element">Model element to get the qualifier for.</param>
@@ -679,12 +678,12 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region Properties
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.SerializesId"/>.
+		/// See <see cref="DomainRelationshipXmlSerializer.SerializesId"/>.
 		/// </summary>
 		public override bool SerializesId { get { return true; } }
 
 		/// <summary>
-		/// See <see cref="DomainXmlSerializer.UsesFullForm"/>.
+		/// See <see cref="DomainRelationshipXmlSerializer.UsesFullForm"/>.
 		/// </summary>
 		public override bool UsesFullForm { get { return true; } }
 

@@ -281,7 +281,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				}
 				else
 				{
-					// Check whether local name is an ID of one of the derived classes
+					// Check whether local name is the XML tag of a derived class
 					if (this.derivedClasses == null)
 					{
 						ConstructDerivedClassesLookupTable(serializationContext, partition.DomainDataDirectory);
@@ -390,10 +390,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">Reader to read serialized data from.</param>
-		/// <param name="sourceRolePlayer">If the relationship that we want to create the moniker for is a Contains type relationship, this will be the only role player for which the GetMonikers(..) should be called.
-		/// For other relationship types (non-Contains), the relationship will only have source and target roleplayers. The one that should be passed here is the moniker-owning role player. For example if these
-		/// objects are serialized as monikers for other objects then the corresponding roleplayers should be passed in as the sourceRolePlayer. If this code is handling the relationship then the target role
-		/// player should be passed in as the sourceRolePlayer.</param>
+		/// <param name="sourceRolePlayer">Source role player.</param>
 		/// <param name="relDomainClassId">The DomainClass id of the relationship that this moniker will be serialized as.</param>
 		/// <param name="partition">The relationship belongs to.</param>
 		/// <returns>The moniker for the instance represented by the moniker at the current reader position, or null if it cannot be intepreted as a valid instance of this type.</returns>
@@ -456,12 +453,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">Reader to read serialized data from.</param>
-		/// <param name="sourceRolePlayer">If the relationship that we want to create the moniker for is a Contains type relationship, this will be the Only role player for which the GetMonikers(..) should be called.
-		/// For other relationship types (non-Contains), the relationship will only have source and target roleplayers. The one that should be passed here is the moniker-owning role player. For example if these
-		/// objects are serialized as monikers for other objects then the corresponding roleplayers should be passed in as the sourceRolePlayer. If this code is handling the relationship then the target role
-		/// player should be passed in as the sourceRolePlayer.</param>
+		/// <param name="sourceRolePlayer">Source role player.</param>
 		/// <param name="relDomainClassId">The DomainClass id of the relationship that this moniker will be serialized as.</param>
-		/// <param name="partition">The relationship belongs to.</param>
+		/// <param name="partition">Partition to create the moniker in.</param>
 		/// <returns>The moniker for the instance represented by the moniker at the current reader position, or null if it cannot be intepreted as a valid instance of this type.</returns>
 		protected override global::Microsoft.VisualStudio.Modeling.Moniker CreateMonikerInstance(
 			global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext,
@@ -480,8 +474,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			try
 			{
 				// Canonize the moniker string by converting it to a known format (Guid.ToString(D))
-				global::System.Guid g = new global::System.Guid(monikerString);
-				monikerString = g.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
+				global::System.Guid guid = new global::System.Guid(monikerString);
+				monikerString = guid.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
 
 				global::Microsoft.VisualStudio.Modeling.Moniker moniker = new global::Microsoft.VisualStudio.Modeling.Moniker(
 					new global::Microsoft.VisualStudio.Modeling.MonikerKey(
@@ -680,12 +674,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Calculates a qualified name which is unique within the specified directory for the specified element.
-		/// The handling of this returned string is dependent on the GetMonikerQualifier method of the serializer
-		/// used for the containing element of this element that is being serialzied. If the containing serializer
-		/// is ReferenceRelationshipXmlSerializer or DomainRelationshipXmlSerializer then the string specified here
-		/// is assumed to be a concatenation. Accordingly serializer will use string.Split(SerializationUtilities.AttributeValueTokenSeparator)
-		/// to get the component parts. The value of SerializationUtilities.AttributeValueTokenSeparator is '|' (pipe).
+		/// Calculates the qualified name of the given link, which is its Id.
 		/// </summary>
 		/// <param name="directory">The directory to search for serializers for child instances of this element.</param>
 		/// <param name="element">The element for which a qualified name is required.</param>
@@ -712,7 +701,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		/// <param name="directory">XmlSerializer directory.</param>
 		/// <param name="element">ModelElement.</param>
-		/// <returns>In order of precedence the CalculateQualifiedName or the empty string.</returns>
+		/// <returns>Always the empty string.</returns>
 		public override string GetMonikerQualifier(
 			global::Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory,
 			global::Microsoft.VisualStudio.Modeling.ModelElement element)

@@ -50,8 +50,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region Deserialization methods
 		/// <summary>
 		/// Reads the attributes, child elements, and properties required to deserialize an instance of
-		/// ViewModelHasViewModelNamespace. This supports the Visualization and ModelIO
-		/// architecture, and is not intended to be directly called outside that context.
+		/// ViewModelHasViewModelNamespace.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="element">Element to deserialize into.</param>
@@ -94,8 +93,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			DslModeling::SerializationUtilities.Skip(reader);
 		}
 		/// <summary>
-		/// Deserialize target role player from child element. This supports the Visualization and ModelIO
-		/// architecture, and is not intended to be directly called outside that context.
+		/// Deserialize target role player from child element.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="element">Element to deserialize into.</param>
@@ -120,7 +118,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					DslModeling::DomainRoleInfo.SetRolePlayer(element as global::Microsoft.VisualStudio.Modeling.ElementLink, global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace.ViewModelNamespaceDomainRoleId, targetRolePlayer);
 					DslModeling::DomainClassXmlSerializer nestedTargetRolePlayerSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
 					
-					//deserialize target's children -- DO NOT deserialize target, as xs:choice only allows one, and it's already done
 					nestedTargetRolePlayerSerializer.Read(serializationContext, targetRolePlayer, reader);
 					break;
 				}
@@ -136,8 +133,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 		/// <summary>
 		/// Reads the attributes required to deserialize an instance of
-		/// ViewModelHasViewModelNamespace from serialized XML data.  This supports the Visualization
-		/// and ModelIO architecture, and is not intended to be directly called outside that context.
+		/// ViewModelHasViewModelNamespace from serialized XML data.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="element">Element to deserialize into.</param>
@@ -150,9 +146,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		
 		/// <summary>
 		/// Reads child elements required to deserialize an instance of
-		/// ViewModelHasViewModelNamespace from serialized XML data.  This supports the
-		/// Visualization and ModelIO architecture, and is not intended to be directly called outside
-		/// that context.
+		/// ViewModelHasViewModelNamespace from serialized XML data.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="element">Element to deserialize into.</param>
@@ -168,9 +162,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Tests candidate XmlReader element to see if it is a new instance of
 		/// ViewModelHasViewModelNamespace, and creates
-		/// an instance if so. This supports the
-		/// Visualization and ModelIO architecture, and is not intended to be directly called outside
-		/// that context.
+		/// an instance if so.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="reader">XmlReader to deserialize from.</param>
@@ -189,12 +181,12 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 		
 		/// <summary>
-		/// If the reader is currently at a valid ViewModelHasViewModelNamespace instanceelement, is a subdomain of ViewModelHasViewModelNamespace, creates a new instance of that subdomain.
+		/// If the reader is currently at a valid ViewModelHasViewModelNamespace instance element, is a derived class of ViewModelHasViewModelNamespace, creates a new instance of that derived class.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">XmlReader to deserialize from.</param>
 		/// <param name="partition">Partition in which to create the instance.</param>
-		/// <returns>the newly created subdomain instance of ViewModelHasViewModelNamespace, or null if unable to create an instance.</returns>
+		/// <returns>the newly created derived class instance of ViewModelHasViewModelNamespace, or null if unable to create an instance.</returns>
 		/// <exception cref="ArgumentNullException">If any parameter is null.</exception>
 		public override DslModeling::ElementLink TryCreateDerivedInstance(DslModeling::SerializationContext serializationContext, global::System.Xml.XmlReader reader, DslModeling::Partition partition)
 		{
@@ -248,26 +240,25 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		{
 			string attr;
 			attr = reader.GetAttribute("Id");
-			global::System.Guid monikerId;
+			global::System.Guid id;
 			try
 			{
 				if (string.IsNullOrEmpty(attr))
 				{
-					monikerId = global::System.Guid.NewGuid();
-					ViewModelDiagramSerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, monikerId);
+					id = global::System.Guid.NewGuid();
+					ViewModelDiagramSerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, id);
 				}
 				else
 				{
-					monikerId = new global::System.Guid(attr);
+					id = new global::System.Guid(attr);
 				}
 				
-				DslModeling::Partition p = partition;
 				DslModeling::RoleAssignment[] roleAssignments = new DslModeling::RoleAssignment[]
 				{
 					DslModeling::RoleAssignment.CreatePlaceholderRoleAssignment(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace.ViewModelDomainRoleId), 
 					DslModeling::RoleAssignment.CreatePlaceholderRoleAssignment(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace.ViewModelNamespaceDomainRoleId), 
 				};
-				return new global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace(p, roleAssignments, new DslModeling::PropertyAssignment[]{new DslModeling::PropertyAssignment(DslModeling::ElementFactory.IdPropertyAssignment, monikerId)});
+				return new global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelHasViewModelNamespace(partition, roleAssignments, new DslModeling::PropertyAssignment[]{new DslModeling::PropertyAssignment(DslModeling::ElementFactory.IdPropertyAssignment, id)});
 			}
 			catch (global::System.ArgumentNullException)
 			{
@@ -285,7 +276,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 		
 		/// <summary>
-		/// Construct lookup table for all subdomains of ViewModelHasViewModelNamespace.
+		/// Construct lookup table for all derived classes of ViewModelHasViewModelNamespace.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="domainDataDirectory">domainDataDirectory to build lookup table from.</param>
@@ -319,8 +310,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <summary>
 		/// Check the current XmlReader position to see if represents a new moniker for Viewmodel namespace
 		/// in the source role of ViewModelHasViewModelNamespace, and creates
-		/// an instance if so. This supports the Visualization and ModelIO
-		/// architecture, and is not intended to be directly called outside that context.
+		/// an instance if so.
 		/// </summary>
 		/// <param name="serializationContext">SerializationContext of the deserialization.</param>
 		/// <param name="reader">XmlReader to deserialize from.</param>
@@ -437,13 +427,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 		/// <summary>
 		/// Serializes a moniker for ViewModelHasViewModelNamespace using an XmlWriter.
-		/// This supports the Visualization and ModelIO architecture, and is not intended
-		/// to be directly called outside that context.
 		/// </summary>
 		/// <param name="serializationContext">Controls how the moniker is written, as well as collecting error messages.</param>
 		/// <param name="element">ViewModelHasViewModelNamespace instance to serialize.</param>
 		/// <param name="writer">XmlWriter to serialize to.</param>
-		/// <param name="sourceRolePlayer">Current ViewModelNamespace instance to serialize in the relationship.</param>
+		/// <param name="sourceRolePlayer">Current ViewModel instance to serialize in the relationship.</param>
 		/// <param name="relSerializer">DomainRelationshipXmlSerializer with serializer information about the 
 		/// relationship being serialized.</param>
 		/// <exception cref="ArgumentNullException">If any parameter is null.</exception>
@@ -460,9 +448,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			if (relSerializer == null)
 				throw new global::System.ArgumentNullException("relSerializer");
 			
-			string qualifiedNamed = CalculateQualifiedName(serializationContext.Directory, element);
+			string qualifiedName = CalculateQualifiedName(serializationContext.Directory, element);
 			writer.WriteStartElement(MonikerTagName);
-			ViewModelDiagramSerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, MonikerAttributeName, qualifiedNamed);
+			ViewModelDiagramSerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, MonikerAttributeName, qualifiedName);
 			writer.WriteEndElement();
 		}
 		#endregion
@@ -470,8 +458,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region Serialization methods
 		/// <summary>
 		/// Serializes an instance of ViewModelHasViewModelNamespace
-		/// using an XmlWriter. This supports the Visualization and ModelIO architecture,
-		/// and is not intended to be directly called outside that context.
+		/// using an XmlWriter.
 		/// </summary>
 		/// <param name="serializationContext">Controls how the relationship is written, as well as collecting error messages.</param>
 		/// <param name="element">ViewModelHasViewModelNamespace instance to serialize.</param>
@@ -530,8 +517,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 		/// <summary>
 		/// Serializes the properties of an ViewModelHasViewModelNamespace instance as attributes.
-		/// This supports the Visualization and ModelIO architecture, and is not intended to be directly
-		/// called outside that context.
 		/// </summary>
 		/// <param name="serializationContext">Controls how the relationship is written, as well as collecting error messages.</param>
 		/// <param name="element">ViewModelHasViewModelNamespace instance to write.</param>
@@ -544,8 +529,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		
 		/// <summary>
 		/// Serializes the child elements of an ViewModelHasViewModelNamespace instance.
-		/// This supports the Visualization and ModelIO architecture, and is not intended
-		/// to be directly called outside that context.
 		/// </summary>
 		/// <param name="serializationContext">Controls how the relationship is written, as well as collecting error messages.</param>
 		/// <param name="element">ViewModelHasViewModelNamespace instance to write.</param>

@@ -157,18 +157,18 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			// Read the TargetRolePlayer
 
-			ModelElement playedRoleModelElement = null;
+			ModelElement targetRolePlayer = null;
 			DomainClassXmlSerializer domainSerializer = serializationContext.Directory.GetSerializer(ViewModelProperty.DomainClassId);
 			while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 			{
-				playedRoleModelElement = domainSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
-				if (playedRoleModelElement != null)
+				targetRolePlayer = domainSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
+				if (targetRolePlayer != null)
 				{
-					DomainRoleInfo.SetRolePlayer(element as ElementLink, ViewModelHasViewModelProperty.ViewModelPropertyDomainRoleId, playedRoleModelElement);
+					DomainRoleInfo.SetRolePlayer(element as ElementLink, ViewModelHasViewModelProperty.ViewModelPropertyDomainRoleId, targetRolePlayer);
 					
 					// Load the target instance.
-					DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(playedRoleModelElement.GetDomainClass().Id);
-					xmlSerializer.Read(serializationContext, playedRoleModelElement, reader);
+					DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+					xmlSerializer.Read(serializationContext, targetRolePlayer, reader);
 					break;
 				}
 				#region Unexpected node; warn and skip
@@ -178,7 +178,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			}
 
 			// Report dangling relationship if we have no TargetRolePlayer.
-			if (playedRoleModelElement == null)
+			if (targetRolePlayer == null)
 			{
 				#region Handle error: dangling relationship
 				ViewModelDiagramSerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "ViewModelHasViewModelProperty");
@@ -187,7 +187,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		}
 
 		/// <summary>
-		/// Reads an xml containing a element representing the list of properties.
+		/// Reads properties from XML attributes.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Link instance to deserialize.</param>
@@ -605,7 +605,6 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 
 			this.WritePropertiesAsAttributes(serializationContext, element, writer);
 
-			// Debug messages for not rootElement should be handled by the caller
 			if (rootElementSettings != null && !serializationContext.Result.Failed)
 			{
 				// Write extensions, if any have been requested
