@@ -44,16 +44,16 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 						// also go (eg source/target has gone which invalidates the connector).
 						if (e.NewRolePlayer != null)
 						{
-							diagram.GetSourceAndTargetForConnector(binaryLinkShape, out NodeShape ns1, out NodeShape ns2);
-							if (ns1 != null && ns2 != null)
+							diagram.GetSourceAndTargetForConnector(binaryLinkShape, out NodeShape sourceShape, out NodeShape targetShape);
+							if (sourceShape != null && targetShape != null)
 							{
-								if (!object.Equals(ns1, binaryLinkShape.FromShape))
+								if (!object.Equals(sourceShape, binaryLinkShape.FromShape))
 								{
-									binaryLinkShape.FromShape = ns1;
+									binaryLinkShape.FromShape = sourceShape;
 								}
-								if (!object.Equals(binaryLinkShape.ToShape, ns2))
+								if (!object.Equals(binaryLinkShape.ToShape, targetShape))
 								{
-									binaryLinkShape.ToShape = ns2;
+									binaryLinkShape.ToShape = targetShape;
 								}
 							}
 							else

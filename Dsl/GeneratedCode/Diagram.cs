@@ -386,7 +386,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// Gives the view the mouse enters the mouse action of the chosen toolbox item: the connect action of the Aggregate,
 		/// Locate or Inherit tool when the item carries its filter string, none (the pointer's) otherwise.
 		/// </summary>
-		/// <param name="pointArgs">The view the mouse entered.</param>
+		/// <param name="pointArgs">The mouse event data, which carries the view the mouse entered.</param>
 		public override void OnViewMouseEnter(global::Microsoft.VisualStudio.Modeling.Diagrams.DiagramPointEventArgs pointArgs)
 		{
 			if (pointArgs == null) throw new global::System.ArgumentNullException("pointArgs");

@@ -16,7 +16,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	#region FrameworkShape
 
 	/// <summary>
-	/// Shape used to present FrameworkShape on a design surface.<see cref="Framework"/>
+	/// Shape used to present a <see cref="Framework"/> on a design surface.
 	/// </summary>
 	[CLSCompliant(true)]
 	[DomainObjectId("aa253e35-38b8-4c42-bc44-71c2f92e5b57")]

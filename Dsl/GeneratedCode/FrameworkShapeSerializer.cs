@@ -202,8 +202,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					DomainClassInfo xmlClass = null;
 					if (derivedClasses.TryGetValue(name, out xmlClass) && xmlClass != null)
 					{
-						FrameworkShapeSerializer rs = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as FrameworkShapeSerializer;
-						element = rs.CreateInstance(serializationContext, reader, partition);
+						FrameworkShapeSerializer derivedSerializer = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as FrameworkShapeSerializer;
+						element = derivedSerializer.CreateInstance(serializationContext, reader, partition);
 					}
 				}
 				else
@@ -228,7 +228,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <returns>a ModelElement instance</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			ModelElement newFrameworkShapeShape = null;
+			ModelElement newFrameworkShape = null;
 			string xmlId = reader.GetAttribute("Id");
 			try
 			{
@@ -248,7 +248,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					// This is just standard way to convert a string to GUID
 					guid = new Guid(xmlId);
 				}
-				newFrameworkShapeShape = new FrameworkShape(partition,
+				newFrameworkShape = new FrameworkShape(partition,
 					new PropertyAssignment(ElementFactory.IdPropertyAssignment, guid));
 			}
 			catch(ArgumentNullException)
@@ -267,7 +267,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "Id", typeof(Guid), xmlId);
 			}
 			
-			return newFrameworkShapeShape; 
+			return newFrameworkShape; 
 		}
 
 		#endregion
@@ -360,8 +360,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					DomainClassInfo xmlClass = null;
 					if (derivedClassMonikers.TryGetValue(name, out xmlClass) && xmlClass != null)
 					{
-						FrameworkShapeSerializer rs = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as FrameworkShapeSerializer;
-						newMoniker = rs.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						FrameworkShapeSerializer derivedSerializer = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as FrameworkShapeSerializer;
+						newMoniker = derivedSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 				else
@@ -601,8 +601,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region GetMonikerQualifier
 
 		/// <summary>
-		/// Gets a qualifier for this Element Moniker. This is relatively unlikely to be used except if the DSL allows monikers at the root models 
-		/// level and has DSLToolkit version 4.0-9.0.
+		/// Gets a qualifier for this element's moniker; none is needed, so it is always empty.
 		/// </summary>
 		/// <param name="directory">An instance to library to serializers, where this serializer can retrieve additional serializers</param>
 		/// <param name="element">The element instance</param>

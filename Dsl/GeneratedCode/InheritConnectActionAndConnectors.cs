@@ -11,17 +11,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		{
 			System.Resources.ResourceManager resourceManager = global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel.SingletonResourceManager;
 			global::System.Globalization.CultureInfo culture = global::System.Globalization.CultureInfo.CurrentUICulture;
-			byte[] temp_sourceCursor
-				= ((byte[])(resourceManager.GetObject("InheritSourceCursor", culture)));
-			using (System.IO.MemoryStream memoryStream
-				= new System.IO.MemoryStream(temp_sourceCursor))
+			using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream((byte[])resourceManager.GetObject("InheritSourceCursor", culture)))
 			{
 				this.sourceCursor = new System.Windows.Forms.Cursor(memoryStream);
 			}
-			byte[] temp_targetCursor
-				= ((byte[])(resourceManager.GetObject("InheritTargetCursor", culture)));
-			using (System.IO.MemoryStream memoryStream
-				= new System.IO.MemoryStream(temp_targetCursor))
+			using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream((byte[])resourceManager.GetObject("InheritTargetCursor", culture)))
 			{
 				this.targetCursor = new System.Windows.Forms.Cursor(memoryStream);
 			}
@@ -446,7 +440,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 	#region LocateConnector
 
 	/// <summary>
-	/// The connector between ViewModel and its property Locator.
+	/// The connector that shows a Locate link between a Framework and a ViewModel.
 	/// </summary>
 	[Microsoft.VisualStudio.Modeling.DomainModelOwnerAttribute(typeof(global::Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramDomainModel))]
 	[global::System.CLSCompliant(true)]

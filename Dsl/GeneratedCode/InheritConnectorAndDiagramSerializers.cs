@@ -214,10 +214,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 						continue;
 					}
 
-					DomainClassXmlSerializer baseSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
-					if (baseSerializer != null)
+					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
+					if (derivedSerializer != null)
 					{
-						String tagName = baseSerializer.XmlTagName; 
+						String tagName = derivedSerializer.XmlTagName; 
 						if (!String.IsNullOrEmpty(tagName))
 						{
 							derivedClasses.Add(tagName, derivedInfo);
@@ -243,13 +243,13 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				throw new ArgumentNullException("sourceRolePlayer");
 			if (partition == null)
 				throw new ArgumentNullException("partition");
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 			{
 				string elementName = reader.LocalName;
 				if (string.Compare(elementName, MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
-					element = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else
 				{
@@ -262,11 +262,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					if (derivedClassMonikers.TryGetValue(elementName, out derivedInfo) && derivedInfo != null)
 					{
 						InheritConnectorSerializer serializer = serializationContext.Directory.GetSerializer(derivedInfo.Id) as InheritConnectorSerializer;
-						element = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 			}
-			return element;
+			return moniker;
 		}
 
 		/// <summary>
@@ -327,10 +327,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{
 				foreach (DomainClassInfo derivedInfo in targetClass.AllDescendants)
 				{
-					DomainClassXmlSerializer baseSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
-					if (baseSerializer != null)
+					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
+					if (derivedSerializer != null)
 					{
-						String tagName = baseSerializer.MonikerTagName; 
+						String tagName = derivedSerializer.MonikerTagName; 
 						if (!String.IsNullOrEmpty(tagName))
 						{
 							derivedClassMonikers.Add(tagName, derivedInfo);
@@ -650,10 +650,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 						continue;
 					}
 
-					DomainClassXmlSerializer baseSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
-					if (baseSerializer != null)
+					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
+					if (derivedSerializer != null)
 					{
-						String tagName = baseSerializer.XmlTagName; 
+						String tagName = derivedSerializer.XmlTagName; 
 						if (!String.IsNullOrEmpty(tagName))
 						{
 							derivedClasses.Add(tagName, derivedInfo);
@@ -679,13 +679,13 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				throw new ArgumentNullException("sourceRolePlayer");
 			if (partition == null)
 				throw new ArgumentNullException("partition");
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 			{
 				string elementName = reader.LocalName;
 				if (string.Compare(elementName, MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
-					element = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else
 				{
@@ -698,11 +698,11 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					if (derivedClassMonikers.TryGetValue(elementName, out derivedInfo) && derivedInfo != null)
 					{
 						ViewModelDiagramDiagramSerializer serializer = serializationContext.Directory.GetSerializer(derivedInfo.Id) as ViewModelDiagramDiagramSerializer;
-						element = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 			}
-			return element;
+			return moniker;
 		}
 
 		/// <summary>
@@ -763,10 +763,10 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{
 				foreach (DomainClassInfo derivedInfo in targetClass.AllDescendants)
 				{
-					DomainClassXmlSerializer baseSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
-					if (baseSerializer != null)
+					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedInfo.Id);
+					if (derivedSerializer != null)
 					{
-						String tagName = baseSerializer.MonikerTagName; 
+						String tagName = derivedSerializer.MonikerTagName; 
 						if (!String.IsNullOrEmpty(tagName))
 						{
 							derivedClassMonikers.Add(tagName, derivedInfo);

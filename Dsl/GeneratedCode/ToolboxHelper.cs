@@ -280,13 +280,13 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				else
 				{
 					String message = resourceManager.GetString("UnsupportedToolboxFormat", cultureInfo);
-					throw new InvalidOperationException(System.String.Format((IFormatProvider)cultureInfo, message, new Object[] { format.Name }));
+					throw new InvalidOperationException(System.String.Format(cultureInfo, message, new Object[] { format.Name }));
 				}
 			}
 			else
 			{
 				String message = resourceManager.GetString("UnresolvedToolboxItem", cultureInfo);
-				throw new InvalidOperationException(System.String.Format((IFormatProvider)cultureInfo, message, new Object[] { itemId }));
+				throw new InvalidOperationException(System.String.Format(cultureInfo, message, new Object[] { itemId }));
 			}
 		}
 		#endregion

@@ -146,10 +146,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{
 				// Configure each host shape for resize-related decorators
 				// This allows decorators to respond to host shape resize events.
-				Decorator resizeDecorator = decorator;
-				if (resizeDecorator.RequiresHost)
+				if (decorator.RequiresHost)
 				{
-					resizeDecorator.ConfigureHostShape(this);
+					decorator.ConfigureHostShape(this);
 				}
 			}
 		}
@@ -263,10 +262,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 			{																								   
 				foreach (Decorator decorator in Decorators)
 				{
-					Decorator resizeDecorator = decorator;
-					if (resizeDecorator.RequiresHost)
+					if (decorator.RequiresHost)
 					{
-						resizeDecorator.RepositionHostShape(resizeDecorator.GetHostShape(this));
+						decorator.RepositionHostShape(decorator.GetHostShape(this));
 					}
 				}
 			}
@@ -332,8 +330,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		internal static IList GetElementsFromViewModelForCommandCompartment(ModelElement rootElement)
 		{
 			ViewModel viewModel = (ViewModel) rootElement;
-			LinkedElementCollection<ViewModelCommand> viewModelCommand = viewModel.ViewModelCommand;
-			return viewModelCommand;
+			return viewModel.ViewModelCommand;
 		}
 				
 		/// <summary>
@@ -344,8 +341,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		internal static IList GetElementsFromViewModelForNameSpaceCompartment(ModelElement rootElement)
 		{
 			ViewModel viewModel = (ViewModel) rootElement;
-			LinkedElementCollection<ViewModelNamespace> viewModelNamespace = viewModel.ViewModelNamespace;
-			return viewModelNamespace;
+			return viewModel.ViewModelNamespace;
 		}
 				
 		/// <summary>
@@ -356,8 +352,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		internal static IList GetElementsFromViewModelForPropertyCompartment(ModelElement rootElement)
 		{
 			ViewModel viewModel = (ViewModel) rootElement;
-			LinkedElementCollection<ViewModelProperty> viewModelProperty = viewModel.ViewModelProperty;
-			return viewModelProperty;
+			return viewModel.ViewModelProperty;
 		}
 				
 		/// <summary>
@@ -368,8 +363,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		internal static IList GetElementsFromViewModelForEventCompartment(ModelElement rootElement)
 		{
 			ViewModel viewModel = (ViewModel) rootElement;
-			LinkedElementCollection<ViewModelEvent> viewModelEvent = viewModel.ViewModelEvent;
-			return viewModelEvent;
+			return viewModel.ViewModelEvent;
 		}
         
         /// <summary>

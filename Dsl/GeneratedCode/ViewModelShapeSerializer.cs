@@ -202,8 +202,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					DomainClassInfo xmlClass = null;
 					if (derivedClasses.TryGetValue(name, out xmlClass) && xmlClass != null)
 					{
-						ViewModelShapeSerializer rs = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as ViewModelShapeSerializer;
-						element = rs.CreateInstance(serializationContext, reader, partition);
+						ViewModelShapeSerializer derivedSerializer = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as ViewModelShapeSerializer;
+						element = derivedSerializer.CreateInstance(serializationContext, reader, partition);
 					}
 				}
 				else
@@ -228,7 +228,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <returns>a ModelElement instance</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			ModelElement newViewModelShapeShape = null;
+			ModelElement newViewModelShape = null;
 			string xmlId = reader.GetAttribute("Id");
 			try
 			{
@@ -248,7 +248,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					// This is just standard way to convert a string to GUID
 					guid = new Guid(xmlId);
 				}
-				newViewModelShapeShape = new ViewModelShape(partition,
+				newViewModelShape = new ViewModelShape(partition,
 					new PropertyAssignment(ElementFactory.IdPropertyAssignment, guid));
 			}
 			catch(ArgumentNullException)
@@ -267,7 +267,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 				ViewModelDiagramSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "Id", typeof(Guid), xmlId);
 			}
 			
-			return newViewModelShapeShape; 
+			return newViewModelShape; 
 		}
 
 		#endregion
@@ -360,8 +360,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 					DomainClassInfo xmlClass = null;
 					if (derivedClassMonikers.TryGetValue(name, out xmlClass) && xmlClass != null)
 					{
-						ViewModelShapeSerializer rs = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as ViewModelShapeSerializer;
-						newMoniker = rs.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						ViewModelShapeSerializer derivedSerializer = (serializationContext.Directory.GetSerializer(xmlClass.Id)) as ViewModelShapeSerializer;
+						newMoniker = derivedSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 				else
@@ -601,8 +601,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		#region GetMonikerQualifier
 
 		/// <summary>
-		/// Gets a qualifier for this Element Moniker. This is relatively unlikely to be used except if the DSL allows monikers at the root models 
-		/// level and has DSLToolkit version 4.0-9.0.
+		/// Gets a qualifier for this element's moniker; none is needed, so it is always empty.
 		/// </summary>
 		/// <param name="directory">An instance to library to serializers, where this serializer can retrieve additional serializers</param>
 		/// <param name="element">The element instance</param>
