@@ -61,8 +61,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         {
             Store store = base.CreateStore();
             // DEVNOTE: MEF Enablement
-            ICompositionService compositionService = CompositionService;
-            store.PropertyBag.Add("Microsoft.VisualStudio.Modeling.ExtensionEnablement.ContainerId", compositionService);
+            store.PropertyBag.Add("Microsoft.VisualStudio.Modeling.ExtensionEnablement.ContainerId", CompositionService);
             return store;
         }
 
@@ -235,8 +234,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
             {
                 return null;
             }
-            IEnumerable<Type> extensionDomainModels = ExtensionLocator.GetExtendingDomainModels(typeof(ViewModelDiagramDomainModel));
-            return extensionDomainModels;
+            return ExtensionLocator.GetExtendingDomainModels(typeof(ViewModelDiagramDomainModel));
         }
 
         /// <summary>
@@ -479,7 +477,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         {
             get
             {
-                return ".diagram";
+                return Constants.DefaultDiagramExtension;
             }
         }
 

@@ -86,15 +86,15 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
                         modelElement = presentationElement.ModelElement;
                         if( modelElement != null )
                         {
-                            string diagramHelpKeyword = ViewModelDiagramHelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
+                            string subjectHelpKeyword = ViewModelDiagramHelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
 
                             if (string.IsNullOrEmpty(helpKeyword))
                             {
-                                helpKeyword = diagramHelpKeyword;
+                                helpKeyword = subjectHelpKeyword;
                             }
-                            else if( string.IsNullOrEmpty(diagramHelpKeyword) == false && base.SelectionHelpService != null )
+                            else if( string.IsNullOrEmpty(subjectHelpKeyword) == false && base.SelectionHelpService != null )
                             {
-                                base.SelectionHelpService.AddContextAttribute(string.Empty, diagramHelpKeyword, HelpKeywordType.GeneralKeyword);
+                                base.SelectionHelpService.AddContextAttribute(string.Empty, subjectHelpKeyword, HelpKeywordType.GeneralKeyword);
                             }
                         }
                     }

@@ -10,7 +10,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
     /// This class logically extends the <see cref="ViewModelDiagramExplorerToolWindowBase"/> and is responsible for 
     /// construction of an actual instance of the ToolWindow.
     /// </summary>
-    [Guid("42254013-ca34-4964-aec3-d373d836aaf3")] // REMARK: This Guid must be static and unique, change it if you copy this class to a new project.
+    [Guid(Constants.ViewModelDiagramModelExplorerToolWindowId)] // REMARK: This Guid must be static and unique, change it if you copy this class to a new project.
     internal class ViewModelDiagramExplorerToolWindow : ViewModelDiagramExplorerToolWindowBase
     {
         /// <summary>

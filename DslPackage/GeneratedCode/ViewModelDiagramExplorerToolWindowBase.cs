@@ -1,5 +1,4 @@
 using System;
-using System.Resources;
 using System.Windows.Forms;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
@@ -41,8 +40,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         {
             get
             {
-                ResourceManager resourceManager = ViewModelDiagramDomainModel.SingletonResourceManager;
-                return resourceManager.GetString("ModelExplorerTitle");
+                return ViewModelDiagramDomainModel.SingletonResourceManager.GetString("ModelExplorerTitle");
             }
         }
 

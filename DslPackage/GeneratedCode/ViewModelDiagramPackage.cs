@@ -17,7 +17,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
     /// <remarks>
     /// Each ModelingPackage registration includes the RegisterEditorFactory attribute for each of the editors.
     /// </remarks>
-    [Guid("3a7b8ce5-fa1f-44be-90aa-5fca65c01f42")] // REMARK: This Guid must be static and unique, replace it if you copy this class to a new project.
+    [Guid(Constants.ViewModelDiagramPackageId)] // REMARK: This Guid must be static and unique, replace it if you copy this class to a new project.
     [ProvideToolboxItems(1)] // 1 - the number of categories (tabs) this package provides
     [ProvideDirectiveProcessor(typeof(ViewModelDiagramDirectiveProcessor), "ViewModelDiagramDirectiveProcessor", "A directive processor that provides access to ViewModelDiagram files")]
     [ProvideMenuResource("1000.ctmenu", 1)]

@@ -26,7 +26,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
     [RegisterAsDslToolsEditor]
     [ProvideXmlEditorChooserBlockSxSWithXmlEditor("ViewModelDiagram", typeof(ViewModelDiagramEditorFactory))]
     [ProvideToolWindow(typeof(ViewModelDiagramExplorerToolWindow), Style = VsDockStyle.Tabbed, MultiInstances = false, Orientation = ToolWindowOrientation.Right, Window = "{3AE79031-E1BC-11D0-8F78-00A0C9110057}")]
-    [ProvideToolWindowVisibility(typeof(ViewModelDiagramExplorerToolWindow), "486ec81f-da30-4f4e-8e84-297e5c6bd57a")]
+    [ProvideToolWindowVisibility(typeof(ViewModelDiagramExplorerToolWindow), Constants.ViewModelDiagramEditorFactoryId)]
     [ProvideStaticToolboxGroup("@ViewModelDiagramToolboxTab;Elvelio.MvvmLight.Tools.ViewModelDiagram.Dsl.dll", "Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramToolboxTab")]
     [ProvideStaticToolboxItem("Elvelio.MvvmLight.Tools.ViewModelDiagram.ViewModelDiagramToolboxTab",
                     "@ViewModelToolboxItem;Elvelio.MvvmLight.Tools.ViewModelDiagram.Dsl.dll",
@@ -71,8 +71,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
     [ProvideEditorFactory(typeof(ViewModelDiagramEditorFactory), 103, TrustLevel = __VSEDITORTRUSTLEVEL.ETL_AlwaysTrusted)]
     [ProvideEditorExtension(typeof(ViewModelDiagramEditorFactory), ".vmcd", 50)]
     [ProvideEditorLogicalView(typeof(ViewModelDiagramEditorFactory), "{7651A702-06E5-11D1-8EBD-00A0C90F26EA}")]
-    [ProvideRelatedFile(".vmcd", ".diagram", ProjectSystem = "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}", FileOptions = RelatedFileType.FileName)]
-    [ProvideRelatedFile(".vmcd", ".diagram", ProjectSystem = "{F184B08F-C81C-45F6-A57F-5ABD9991F28F}", FileOptions = RelatedFileType.FileName)]
+    [ProvideRelatedFile(".vmcd", Constants.DefaultDiagramExtension, ProjectSystem = "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}", FileOptions = RelatedFileType.FileName)]
+    [ProvideRelatedFile(".vmcd", Constants.DefaultDiagramExtension, ProjectSystem = "{F184B08F-C81C-45F6-A57F-5ABD9991F28F}", FileOptions = RelatedFileType.FileName)]
     [DefaultRegistryRoot("Software\\Microsoft\\VisualStudio\\12.0")]
     internal abstract class ViewModelDiagramPackageBase : ModelingPackage
     {
@@ -113,14 +113,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
         /// </override>
         protected override IList<ModelingToolboxItem> CreateToolboxItems()
         {
-            try
-            {
-                return toolboxHelper.CreateToolboxItems();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            return toolboxHelper.CreateToolboxItems();
         }
 
         /// <override>

@@ -10,13 +10,13 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram {
     public class CodeGenerator : Microsoft.VisualStudio.TextTemplating.VSHost.TemplatedCodeGenerator {
         
         protected override byte[] GenerateCode(string inputFileName, string inputFileContent) {
-            inputFileContent = ASCIIEncoding.UTF8.GetString(CodeGenerationResource.vmcd);
+            inputFileContent = Encoding.UTF8.GetString(CodeGenerationResource.vmcd);
             FileInfo info = new FileInfo(inputFileName);
             inputFileContent = inputFileContent.Replace("$safeitemname$.vmcd", info.Name);
             byte[] result = base.GenerateCode(inputFileName, inputFileContent);
-            byte[] result2 = new byte[result.Length - 3];
-            Array.Copy(result, 3, result2, 0, result.Length - 3);
-            return result2;
+            byte[] withoutPreamble = new byte[result.Length - 3];
+            Array.Copy(result, 3, withoutPreamble, 0, result.Length - 3);
+            return withoutPreamble;
         }
     }
 }
