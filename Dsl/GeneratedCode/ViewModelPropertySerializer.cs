@@ -423,6 +423,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">ModelRelationship.DomainClassId of the ModelRelationship containing the moniker being deserialized</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>Moniker instance</returns>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Partition is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Partition is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "3", Justification = "Partition is checked")]
 		public override Moniker TryCreateMonikerInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
 			if (serializationContext == null)
@@ -476,6 +479,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="relDomainClassId">ModelRelationship.DomainClassId of the ModelRelationship containing the moniker being deserialized</param>
 		/// <param name="partition">Partition to create the ModelElement into.</param>
 		/// <returns>Moniker instance</returns>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Partition is checked")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
@@ -516,6 +520,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="domainDataDirectory">DomainDataDirectory.</param>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1820:TestForEmptyStringsUsingStringLength", MessageId = "System.String.Length", Justification = "Use IsNullOrEmpty method")]
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
@@ -550,6 +555,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="sourceRolePlayer">Source role player.</param>
 		/// <param name="relSerializer">DomainRelationshipSerializer for current relationship</param>
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "3", Justification = "Element is checked")]
 		public override void WriteMoniker(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer, ModelElement sourceRolePlayer, DomainRelationshipXmlSerializer relSerializer)
 		{
 			if (serializationContext == null)
@@ -588,6 +596,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="element">Element to write.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
 		/// <param name="rootElementSettings">Root element settings.</param>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override void Write(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer, RootElementSettings rootElementSettings)
 		{
 			if (serializationContext == null)
@@ -635,6 +645,7 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1820:TestForEmptyStringsUsingStringLength", MessageId = "System.String.Length", Justification = "Use IsNullOrEmpty method")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
@@ -749,6 +760,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize.</param>
 		/// <param name="writer">XmlWriter to write serialized information to.</param>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Element is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		protected override void WriteElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
@@ -764,6 +777,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="directory">Directory to use.</param>
 		/// <param name="element">ModelElement to calculate qualified name for.</param>
 		/// <returns>Qualified name.</returns>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Directory is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override string CalculateQualifiedName(DomainXmlSerializerDirectory directory, ModelElement element)
 		{
 			if (directory == null)
@@ -784,6 +799,8 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// <param name="directory">DomainXmlSerializerDirectory instance.</param>
 		/// <param name="element">ModelElement instance.</param>
 		/// <returns>Qualified name from monikers qualifying properties, if any; otherwise string.Empty.</returns>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Directory is checked")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "Element is checked")]
 		public override string GetMonikerQualifier(DomainXmlSerializerDirectory directory, ModelElement element)
 		{
 			if (directory == null)

@@ -50,7 +50,9 @@ namespace Elvelio.MvvmLight.Tools.ViewModelDiagram
 		/// created the current element using the element factory, and determines
 		/// if it is a root.  All information in child elements is also processed.
 		/// </summary>
-		/// <remarks>
+		/// <remarks>If this serializer is being called in reference mode during
+		/// an Undo operation, the element has already been created and <paramref name="element"/>
+		/// is non-null.
 		/// This method does not do the reading for the element itself, that is delegated
 		/// to the serializer for the correct exact type.</remarks>
 		/// <param name="serializationContext">Serialization context</param>
